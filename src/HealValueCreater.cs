@@ -1,0 +1,41 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Trigger;
+
+public class HealValueCreater:DALLETROBase
+{
+    public GameObject Model;
+
+    public Vector3 Offset;
+    public Vector3 Pos;
+
+    void Start()
+    {
+
+    }
+
+	void Update()
+	{
+    }
+
+    public void CreateAt(Vector3 WorldPos,float Value)
+    {
+       
+        // The world position is converted to screen space and then offset.
+        Pos = Camera.main.WorldToScreenPoint(WorldPos) + Offset;
+
+        var go = scene.Add(Model);
+        var t =go.GetComponent<HurtValue>();
+        // The value is truncated, so 7.9 shows as 7.
+        t.Set((int)(Value));
+
+        go.transform.SetParent(transform);
+        
+        go.transform.position = Pos;
+        print("回血:" + (int)(Value) + "!");
+
+    }
+
+
+
+}	

@@ -1,0 +1,10 @@
+using UnityEngine;
+using tkUnity;
+
+/// <summary>
+/// Data record pairing an item with its card skill.
+/// </summary>
+public class ItemData
+{
+    public CardSkill Card;
+}

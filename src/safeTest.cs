@@ -1,0 +1,39 @@
+using UnityEngine;
+using System.Threading;
+
+public class safeTest : DALLETROBase 
+{
+	Thread th;
+
+	// Use this for initialization
+	void Start ()
+	{
+		// Runs off the main thread. After 30 s it sets t.myTimeState to Stop and logs an
+		// exception.
+		ThreadStart ts = () =>
+		{
+			Thread.Sleep(30000);
+			t.myTimeState = t.MyTimeState.Stop;
+
+			Debug.LogException(new System.Exception());
+		};
+		th = new Thread(ts);
+		th.Start();
+	}
+
+	void OnApplicationQuit()
+	{
+		// Aborts the sleeping thread so it does not outlive play.
+		th.Abort();
+	}
+
+	// Update is called once per frame
+	void Update () 
+	{
+		// Any frame longer than 0.5 s quits the game.
+		if(Time.deltaTime > .5f)
+		{
+			game.Quit();
+		}
+	}
+}
