@@ -1,5 +1,5 @@
 using UnityEngine;
-using geometry;
+using static geometry;
 /// <summary>
 /// 液化的顏色
 /// </summary>

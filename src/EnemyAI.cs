@@ -268,7 +268,7 @@ public class EnemyAI : DALLETROBase
 		action =
 		delegate(GameTable2 table, EnemySkill skill)
 		{
-			EnemyAI aEnemyAI = Table.aEnemyzSystem.AIz.Child<EnemyAI>();
+			EnemyAI aEnemyAI = stochastic.Child(Table.aEnemyzSystem.AIz);
 			// Heal is (skill heal + baseHeal) * magnificationHeal; for example (20 + 5) * 1.2 =
 			// 30.
 			float heal = (edata.GetFloat(skill.Index + "RandomSmile.heal") + aEnemyAI.aEnemyInfomation.baseHeal)* aEnemyAI.aEnemyInfomation.magnificationHeal;

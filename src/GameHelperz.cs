@@ -102,7 +102,7 @@ public class GameHelperz : DALLETROBase
 	public void OccupancyHandle(GameHelper helper)
 	{
 		int li = helper.PositionIndex;
-		int newli = (li + 1).Lock(0, Spot.Length - 1);
+		int newli = vc.Lock(li + 1, 0, Spot.Length - 1);
 		if (li != newli && Occupancy[newli] == false)
 		{
 			Occupancy[li] = false;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Trigger;
 public class GameTable2:DALLETROBase
 {
 	/// <summary>
@@ -23,6 +22,24 @@ public class GameTable2:DALLETROBase
 		}
 	}
 	public Game PlayingGame;
+	/// <summary>
+	/// 地圖選的關卡
+	/// </summary>
+	public static string GameStage;
+	/// <summary>
+	/// 這場戰鬥的總時間
+	/// </summary>
+	public float AGameTotalTime;
+	/// <summary>
+	/// 這場戰鬥剩下的時間，不會小於0
+	/// </summary>
+	public float LessTime
+	{
+		get
+		{
+			return Mathf.Max(0, AGameTotalTime - Time.timeSinceLevelLoad);
+		}
+	}
 	/// <summary>
 	/// 看看目前場上有哪些方塊
 	/// note:實際發生在ReBorn之後,所以不要誤會以為是已經滿的陣列
@@ -591,7 +608,7 @@ public class GameTable2:DALLETROBase
 			});
 	}
 
-    public Count EffectCounter = new Count();
+    public Trigger.Count EffectCounter = new Trigger.Count();
     public List<TouchIcon> EffectTouchIcon = new List<TouchIcon>();
 
     public void StartCountEffect()

@@ -1,6 +1,4 @@
 using UnityEngine;
-using g = tkUnity.g;
-using tk = tkUnity.tk;
 using UnityEngine.UI;
 
 /// <summary>

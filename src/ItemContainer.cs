@@ -1,6 +1,4 @@
 using UnityEngine;
-using g = tkUnity.g;
-using tk = tkUnity.tk;
 
 /// <summary>
 /// Equipment slot; it claims the dragged item while the cursor hovers over it.

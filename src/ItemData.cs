@@ -1,5 +1,4 @@
 using UnityEngine;
-using tkUnity;
 
 /// <summary>
 /// Data record pairing an item with its card skill.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using g = tkUnity.g;
 
 /// <summary>
 /// Scrolls a RectTransform by the mouse wheel, with SmoothDamp easing so scrolling keeps coasting

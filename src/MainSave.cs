@@ -1,4 +1,3 @@
-using geometry;
 using UnityEngine;
 
 public static class MainSave

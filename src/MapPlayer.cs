@@ -1,5 +1,4 @@
 using UnityEngine;
-using tkUnity;
 using System.Collections.Generic;
 
 /// <summary>

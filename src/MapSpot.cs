@@ -1,7 +1,6 @@
 using UnityEngine;
 using IO = System.IO;
 
-using g = tkUnity.g;
 /// <summary>
 /// Clickable map node: one click walks to it, and a click while standing on it enters its battle or
 /// store.
@@ -89,7 +88,7 @@ public class MapSpot : DALLETROBase
                             // set before the scene change.
                             BackgroundSwitch.aBackground = Background;
                             EnemyzSystem.EnemyTeam = EnemyTeam;
-                            GameTable.GameStage = Stage;
+                            GameTable2.GameStage = Stage;
                             BGMSetter.Music = BGM;
                             scene.Go("game");
                             break;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using g = tkUnity.g;
-using u = tkUnity.u;
 
 /// <summary>
 /// Loops a sprite sequence named ResourceName plus a five-digit frame number, for example "Comp

@@ -7,7 +7,7 @@ public class PlayerHelperAI : DALLETROBase
 
 #region Reference
 
-	public GameHelper2 aGameHelperz;
+	public GameHelperz aGameHelperz;
   
 	
 #endregion

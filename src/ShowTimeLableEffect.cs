@@ -1,14 +1,12 @@
 using UnityEngine;
-using GameExtensions;
 using UnityEngine.UI;
-using Trigger = GameTools.Trigger;
 
 /// <summary>
 /// Cycles the label through lableCollection, faster as the remaining game time shrinks.
 /// </summary>
 public class ShowTimeLableEffect : DALLETROBase
 {
-    public GameTable gameTable;
+    public GameTable2 gameTable;
     Text text;
     public Trigger.Time timer = new Trigger.Time();
     public string[] lableCollection = new string[3];

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using tkUnity;
 
 /// <summary>
 /// Resizes its rect each frame to fit the vertical span of its children, in whole grid cells.

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using GameTools;
-using GameExtensions;
 using UnityEngine.UI;
-using Trigger = GameTools.Trigger;
 
 public class Skill_BlackView : DALLETROBase
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using GameExtensions;
-using GameTools;
 
 public class Skill_FireBall : DALLETROBase
 {

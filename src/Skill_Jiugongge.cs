@@ -1,6 +1,4 @@
 using UnityEngine;
-using GameTools;
-using GameExtensions;
 using System.Collections.Generic;
 using UnityEngine.UI;
 

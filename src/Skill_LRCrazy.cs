@@ -2,10 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using UnityStandardAssets.Utility;
-using GameExtensions;
 using System.Collections.Generic;
-using GameTools;
-using UnityStandardAssets.Effects;
 
 /// <summary>
 /// Quicksand mini-game: alternate left and right arrows to build power before GameDuration runs

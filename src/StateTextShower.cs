@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using GameExtensions;
 using System.Collections.Generic;
-using GameTools;
 using UnityEngine.UI;
 
 public class StateTextShower : DALLETROBase

@@ -1,4 +1,3 @@
-using geometry;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameTools;
 
 /// <summary>
 /// Holds an index, objects and a timer but performs no swapping in Update.

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections;
-using DataStorage;
 using UnityEngine.UI;
 using System.Text.RegularExpressions;
-using GameTools;
-using GameExtensions;
 using System.Text;
 using System.Collections.Generic;
 public class TalkBox : DALLETROBase

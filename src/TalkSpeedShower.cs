@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using GameTools;
-using GameExtensions;
 
 /// <summary>
 /// Types a random sample line at the configured speech speed, then clears it and repeats.

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using GameTools;
 
 /// <summary>
 /// Starts loading MainMenu as soon as this scene starts.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using tk = tkUnity.tk;
-using g = tkUnity.g;
 using UnityEngine.UI;
 using System;
 

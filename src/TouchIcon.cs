@@ -202,7 +202,7 @@ public class TouchIcon : DALLETROBase
 			case State.showing:
 				{// 场景初始化，图标开始生成的动画
 					tre.xLocalScale += t.delta * ScalingSpeed;
-					tre.xLocalScale = tre.xLocalScale.LockBig(NormalScale);
+					tre.xLocalScale = vc.LockBig(tre.xLocalScale, NormalScale);
 					tre.yLocalScale = tre.xLocalScale;
 
 					// 显示完成

@@ -1,5 +1,4 @@
 using UnityEngine;
-using geometry;
 using System;
 using System.Collections;
 using System.Collections.Generic;

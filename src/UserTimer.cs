@@ -81,7 +81,7 @@ public class UserTimer : DALLETROBase
 	// Update is called once per frame
 	void Update()
 	{
-		Now = Now.Lock(0f, Max);
+		Now = vc.Lock(Now, 0f, Max);
 		// Pushed into the engine every frame, so setting timeScale controls game speed.
 		Time.timeScale = timeScale;
 		delta = t.delta;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using geometry;
 /// <summary>
 /// GUI控制
 /// </summary>

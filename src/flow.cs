@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using geometry;
 /// <summary>
 /// 流程管理(編成劇本使用)
 /// </summary>
