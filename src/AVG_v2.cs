@@ -241,13 +241,13 @@ public class AVG_v2 : MonoBehaviour
                             break;
                         case "一起說話":
                             TalkerNameShower.text = string.Empty;
-                            // When the keyword comes first, every slot talks and names are taken
-                            // from par in slot order.
+                            // When the keyword comes first, every slot talks and the names are the
+                            // slots' actors' names.
                             if (i == 0)//全員參予
                             {
                                 for (int iA = 0; iA < Actorz.Length; iA++)
                                 {
-                                    otherTarget = par[iA];
+                                    otherTarget = Actorz[iA].name;
                                     Actorz[iA].Talking = true;
                                     TalkerNameShower.text += otherTarget+"、";
                                 }

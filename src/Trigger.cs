@@ -107,9 +107,9 @@ public static class Trigger
         {
             get
             {
-                // This always compares against world time, even after switching to AVG, which sets
-                // ToTriggerTime from unscaled time.
-                return t.total >= ToTriggerTime;
+                // Compares against the clock the trigger runs on: unscaled time in AVG mode, world
+                // time otherwise.
+                return (aTimeType == TimeType.AVG ? UnityEngine.Time.unscaledTime : t.total) >= ToTriggerTime;
             }
         }
     }

@@ -306,6 +306,24 @@ namespace UnityEngine
                         f.SetValue(dst, CopyValue(f.GetValue(src), map));
             }
         }
+        /// <summary>As a scene object is loaded: serialized fields left null get an empty string, array, list or object.</summary>
+        internal static void FillSerialized(object o, int depth)
+        {
+            for (Type t = o.GetType(); depth < 7 && t != null && t.Assembly != typeof(Host).Assembly; t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly || !Serializable(f.FieldType) || f.GetValue(o) != null) continue;
+                    Type ft = f.FieldType;
+                    if (ft == typeof(string)) f.SetValue(o, "");
+                    else if (ft.IsArray) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (ft.IsGenericType || ft.IsClass && !typeof(Object).IsAssignableFrom(ft) && !ft.IsAbstract && ft.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        object n = Activator.CreateInstance(ft);
+                        FillSerialized(n, depth + 1);
+                        f.SetValue(o, n);
+                    }
+                }
+        }
         static bool Serializable(Type t)
         {
             if (t.IsArray) return Serializable(t.GetElementType());

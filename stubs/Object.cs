@@ -90,6 +90,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
+            Host.FillSerialized(c, 0);
             if (activeInHierarchy) Host.Wake(c);
             return c;
         }
