@@ -16,9 +16,18 @@ public static partial class Scenes
         return Child(parent, name).AddComponent<T>();
     }
 
+    /// <summary>The scene's camera, which also holds the AudioListener.</summary>
+    public static Camera Camera()
+    {
+        var cam = new GameObject("Main Camera");
+        cam.AddComponent<AudioListener>();
+        return cam.AddComponent<Camera>();
+    }
+
     /// <summary>AVG001: a StoryScriptImporter and an AVG_v2 on one object, with the texts, actors, background and tip it names.</summary>
     public static AVG_v2 Story(StoryScriptImporter.ImportType importType)
     {
+        Camera();
         var canvas = new GameObject("Canvas");
         var talker = Add<Text>(canvas, "TalkerName");
         var shower = Add<Text>(canvas, "TalkText");

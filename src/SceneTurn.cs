@@ -17,7 +17,21 @@ public class SceneTurn : DALLETROBase
 	public float Speed = 1;
 	public UnityEngine.UI.Image image;
 	public Image Rect;
-	public State aState;
+	State insideState;
+	/// <summary>
+	/// Setting MinToMax fades to max and then becomes Max; MaxToMin fades back and becomes Min. The
+	/// fade runs as a coroutine, so it goes on while this component is disabled.
+	/// </summary>
+	public State aState
+	{
+		get { return insideState; }
+		set
+		{
+			insideState = value;
+			if (value == State.MinToMax || value == State.MaxToMin)
+				StartCoroutine(Fade(value));
+		}
+	}
 	/// <summary>
 	/// LockTween keeps the fade value clamped between 0 and 1.
 	/// </summary>
@@ -32,21 +46,25 @@ public class SceneTurn : DALLETROBase
 	IEnumerator Start()
 	{
 		image.color = min;
-		aState = State.MinToMax;
 		// Holds the start colour for 4 seconds before fading.
 		yield return new WaitForSeconds(4);
-		while (true)
+		aState = State.MinToMax;
+		while (aState != State.Max)
+			yield return new WaitForEndOfFrame();
+		SceneManager.LoadScene("LoadingBarScene");
+		enabled = false;
+	}
+
+	IEnumerator Fade(State from)
+	{
+		float to = from == State.MinToMax ? 1 : 0;
+		while (insideState == from)
 		{
-			AlphaLerp.V += t.delta * Speed;
+			AlphaLerp.V += (to == 1 ? 1 : -1) * t.delta * Speed;
 			image.color = Color.Lerp(min, max, AlphaLerp.V);
-			// Relies on the clamp to land exactly on 1, which ends the fade and loads the loading
-			// scene.
-			if (AlphaLerp.V == 1)
-			{
-				SceneManager.LoadScene("LoadingBarScene");
-				enabled = false;
-				break;
-			}
+			// Relies on the clamp to land exactly on the end, which ends the fade.
+			if (AlphaLerp.V == to)
+				insideState = to == 1 ? State.Max : State.Min;
 			else
 				yield return new WaitForEndOfFrame();
 		}

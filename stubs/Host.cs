@@ -51,7 +51,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var g in objects.ToList()) if (g.transform.parent == null) DestroyNow(g);
-            objects.Clear(); coroutines.Clear(); destroys.Clear(); prefabs.Clear(); loads.Clear(); touching.Clear();
+            objects.Clear(); coroutines.Clear(); sleeping.Clear(); destroys.Clear(); prefabs.Clear(); loads.Clear(); touching.Clear();
             keys.Clear(); lastKeys.Clear(); down.Clear(); up.Clear();
             hovered = pressed = null; pendingScene = null; quitRequested = false; scrollWheel = 0; mousePosition = Vector3.zero;
             Time.Reset(); SceneManager.Clear(); PlayerPrefs.Load(); AudioListener.volume = 1;
@@ -69,6 +69,13 @@ namespace UnityEngine
         {
             frame++;
             Time.Advance(dt);
+            WakeSleeping();
+            inFrame = true;
+            try { Frame(dt); }
+            finally { inFrame = false; }
+        }
+        static void Frame(float dt)
+        {
             if (pendingScene != null) { string s = pendingScene; pendingScene = null; LoadNow(s); }
             foreach (var op in loads.ToList()) op.Tick();
             StartNew();
@@ -120,6 +127,20 @@ namespace UnityEngine
             }
         }
 
+        static bool inFrame;
+        static int loading;
+        static List<Component> sleeping = new List<Component>();
+        /// <summary>Added by the game during a frame: awake at once. Added by the host (between frames, or while it
+        /// builds a loaded scene): awake together once the scene is built, as Unity loads a scene.</summary>
+        internal static void Added(Component c)
+        {
+            if (inFrame && loading == 0) Wake(c); else sleeping.Add(c);
+        }
+        static void WakeSleeping()
+        {
+            var list = sleeping; sleeping = new List<Component>();
+            foreach (var c in list) if (!c.destroyed && c.gameObject.activeInHierarchy) Wake(c);
+        }
         internal static void Wake(Component c)
         {
             if (c.awoken) return;
@@ -365,7 +386,10 @@ namespace UnityEngine
             foreach (var g in Live().Where(g => g.transform.parent == null && !g.keepOnLoad).ToList()) DestroyNow(g);
             SceneManager.active = new Scene(name);
             Time.timeSinceLevelLoad = 0;
-            SceneManager.Loaded();
+            loading++;
+            try { SceneManager.Loaded(); }
+            finally { loading--; }
+            WakeSleeping();
             foreach (var c in Behaviours()) Call(c, "OnLevelWasLoaded", 0);
         }
 

@@ -91,7 +91,7 @@ namespace UnityEngine
             c.gameObject = this;
             components.Add(c);
             Host.FillSerialized(c, 0);
-            if (activeInHierarchy) Host.Wake(c);
+            if (activeInHierarchy) Host.Added(c);
             return c;
         }
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
