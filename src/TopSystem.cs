@@ -245,6 +245,14 @@ public class TopSystem : DALLETROBase
         {
             return;
         }
+        // The default transition: going out, Black turns opaque at AlphaSpeed per second and then
+        // the scene may load; coming in, it turns clear again and the transition ends.
+        if (UseDefaultAlphaTransitionsScene && !UseAnimationTransitionsScene)
+        {
+            float to = aTransitionsSceneState == TransitionsSceneState.TransitionsOut ? 1 : 0;
+            Black.color = new Color(Black.color.r, Black.color.g, Black.color.b, Mathf.MoveTowards(Black.color.a, to, AlphaSpeed * Time.unscaledDeltaTime));
+            CanTransitionsSceneOut = Black.color.a == to;
+        }
         if (CanTransitionsSceneOut)
         {
             DontTurnScene = true;
