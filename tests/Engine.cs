@@ -11,6 +11,16 @@ public abstract class EngineTest : System.IDisposable
     {
         PlayerPrefs.Path = Path.Combine(Path.GetTempPath(), "prefs-" + System.Guid.NewGuid() + ".txt");
         Host.Reset();
+        // The game's statics, as a new start of the program has them.
+        Setting.SpeakSpeed = 0.5f;
+        Setting.Debug = true;
+        PressAnyKey.FirstEnterGame = true;
+        f.InTimeSave = true;
+        f.DebugMode = false;
+        t.myTotal = 0;
+        t.myTimeState = t.MyTimeState.Playing;
+        StoryScriptImporter.data3 = string.Empty;
+        sound.Volume_MultiplyType = 1;
     }
     public void Dispose()
     {

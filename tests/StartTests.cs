@@ -6,12 +6,6 @@ using Xunit;
 
 public class StartTests : EngineTest
 {
-    public StartTests()
-    {
-        PressAnyKey.FirstEnterGame = true;
-        Setting.Debug = true;
-    }
-
     static void Press(string key)
     {
         Host.Key(key, true);
