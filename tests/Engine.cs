@@ -21,6 +21,7 @@ public abstract class EngineTest : System.IDisposable
         t.myTimeState = t.MyTimeState.Playing;
         StoryScriptImporter.data3 = string.Empty;
         sound.Volume_MultiplyType = 1;
+        LoadingPage.GoSceneTarget = "MainMenu";
     }
     public void Dispose()
     {
