@@ -29,6 +29,7 @@ public class Item : DALLETROBase
         transform.SetParent(aItemContainer.transform);
         transform.position = aItemContainer.transform.position;
         aItemContainer.innerItem = this;
+        oldItemContainer = aItemContainer;
         Card.sprite = aImage.sprite;
     }
 
@@ -96,7 +97,10 @@ public class Item : DALLETROBase
         }
         else if (DragingItem != null && aItemContainer == null)
         {
+            // Dropped outside every slot: it goes back to its last slot and is written back there.
+            aItemContainer = oldItemContainer;
             Target = oldItemContainer.gameObject;
+            aItemContainer.innerItem = this;
         }
         DragingItem = null;
         aImage.raycastTarget = true;

@@ -428,7 +428,9 @@ namespace UnityEngine
         }
         static void MouseMessages()
         {
-            var under = At(mousePosition).OrderBy(c => c.transform.position.z).FirstOrDefault();
+            // The nearest collider, the later one on a tie; a Graphic with raycastTarget off lets the pointer through.
+            var under = At(mousePosition).Where(c => { var g = c.GetComponent<UI.Graphic>(); return g == null || g.raycastTarget; })
+                .OrderBy(c => c.transform.position.z).ThenByDescending(c => objects.IndexOf(c.gameObject)).FirstOrDefault();
             if (under != hovered)
             {
                 if (hovered) hovered.gameObject.SendMessage("OnMouseExit", SendMessageOptions.DontRequireReceiver);
