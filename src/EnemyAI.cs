@@ -78,7 +78,7 @@ public class EnemyAI : DALLETROBase
         }
 
         // A missing hp key gives 0 through GetFloat.
-        aEnemyInfomation.HP.max = aEnemyInfomation.HP.V = edata.GetFloat("hp");
+        aEnemyInfomation.HP.V = aEnemyInfomation.HP.max = edata.GetFloat("hp");
         aEnemyInfomation.magnificationAT = edata.ContainsKey("magnificationAT") ? edata.GetFloat("magnificationAT") : 1.0f;
         aEnemyInfomation.magnificationHeal = edata.ContainsKey("magnificationHeal") ? edata.GetFloat("magnificationHeal") : 1.0f;
 

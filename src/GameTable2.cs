@@ -104,6 +104,8 @@ public class GameTable2:DALLETROBase
 	/// </summary>
 	void Start()
 	{
+		// Shots pooled in an earlier battle went with its scene.
+		IconTouchPerformance.clear();
 		BufferTime = new float[RowCount];
 		PlayingGame = FindObjectOfType<Game>();
 
@@ -744,7 +746,7 @@ public class GameTable2:DALLETROBase
     }
 
     /// <summary>
-    /// Draws until a moving or stable tile comes up. If the board has none, this does not return.
+    /// Draws until a moving or stable tile comes up. If the board has none, the loop guard throws.
     /// </summary>
     public TouchIcon GetRandomTouchIcon()
     {
@@ -754,6 +756,7 @@ public class GameTable2:DALLETROBase
         //用來如果只有消除中的方塊,就讓他GG
         do
         {
+            safe.LoopNoToLarge();
             ti = stochastic.Child(TouchIconz);
         }
         while (!CheckCanEffect(ti));

@@ -61,6 +61,8 @@ public class ShowTimeLableEffect : DALLETROBase
                 lableCollectionIndex = 0;
             }
             text.text = lableCollection[lableCollectionIndex++];
+            // The trigger refreshed with the old cycle; the new one takes effect from this firing.
+            timer.RefreshTrigger();
         }
     }
 }

@@ -372,9 +372,13 @@ namespace UnityEngine
             }
             if (t.IsClass && t != typeof(string) && t.IsDefined(typeof(SerializableAttribute), false) && !(v is Delegate))
             {
-                object n = Activator.CreateInstance(t, true);
+                // As Unity deserializes: the constructor runs, then the serialized fields are copied.
+                object n = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                    ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+                bool stand = t.Assembly == typeof(Host).Assembly;
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    f.SetValue(n, CopyValue(f.GetValue(v), map));
+                    if (stand || (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly && Serializable(f.FieldType))
+                        f.SetValue(n, CopyValue(f.GetValue(v), map));
                 return n;
             }
             return v;

@@ -22,6 +22,8 @@ public abstract class EngineTest : System.IDisposable
         StoryScriptImporter.data3 = string.Empty;
         sound.Volume_MultiplyType = 1;
         LoadingPage.GoSceneTarget = "MainMenu";
+        Game.aSpecial = Game.Special.none;
+        EnemyzSystem.EnemyTeam = null;
     }
     public void Dispose()
     {

@@ -41,7 +41,7 @@ public class EquipmentTests : EngineTest
             item.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(60, 60);
             item.aItemContainer = slots[i];
             item.AirStyle = air;
-            item.Card = Battle.Card("卡" + i);
+            item.Card = BattleScene.Card("卡" + i);
             item.tip = "說明" + i;
             return item;
         }).ToArray();
@@ -126,7 +126,7 @@ public class EquipmentTests : EngineTest
     {
         BuildPanel();
         Drag(slots[6].transform.position, slots[4].transform.position);
-        var bar = Battle.SkillBar(new GameObject("Battle"), null);
+        var bar = BattleScene.SkillBar(new GameObject("Battle"), null);
         bar.DEBUGTestItem = false;
         Host.Step();
         Assert.Same(items[0].Card, bar.KeyToSkill[0]);
