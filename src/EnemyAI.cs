@@ -370,9 +370,9 @@ public class EnemyAI : DALLETROBase
 			if (aEnemyAI)
 			{
 				aEnemyAI.aEnemyAction.Stop();
-				// A Resurrection entry restores that fraction of max HP, so 0.5 gives half;
+				// A Resurrection.heal entry restores that fraction of max HP, so 0.5 gives half;
 				// without one, HP is restored in full.
-				if (edata.ContainsKey(skill.Index + "Resurrection"))
+				if (edata.ContainsKey(skill.Index + "Resurrection.heal"))
 				{
 					aEnemyAI.aEnemyInfomation.HP.V = aEnemyAI.aEnemyInfomation.HP.max * edata.GetFloat(skill.Index + "Resurrection.heal");
 				}
@@ -399,7 +399,7 @@ public class EnemyAI : DALLETROBase
         {
             Action<TouchIcon> todo = delegate (TouchIcon ti)
             {
-                ti.SetIconBurn(edata.GetFloat(skill.Index + "fireCraw.Burns.hurt"));
+                ti.SetIconBurn(edata.GetFloat(skill.Index + "fireClaw.Burns.hurt"));
             };
             // Burns rows 5, 3 and 1 with the same per-icon hurt.
             table.DoSomthingByLine( delegate (TouchIcon ti) { todo(ti);}, 5,1 );

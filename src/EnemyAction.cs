@@ -31,7 +31,6 @@ public class EnemyAction : DALLETROBase
     public void letHurt1() { aActionType = ActionType.Hurt1; }
     public void Stop()
     {
-        insideActionType = ActionType.None;
         aAnimator.Stop();
     }
 }

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
+using UnityStandardAssets.Utility;
 
 /// <summary>The host's part of the "game" scene and its prefabs, built once for every battle test.</summary>
 public static partial class BattleScene
@@ -203,6 +204,60 @@ public static partial class BattleScene
         Scenes.Add<BGMSetter>(canvas, "BGM setter").useMyMusic = true;
         SkillBar(canvas, table);
         return table;
+    }
+
+    /// <summary>The skill prefabs, as they hold their parts: BlackView, Claw, RedClaw, FireBall, Jiugongge (nine
+    /// DangerBoxes in a 3x3 grid, one quiz of two steps) and LRCrazy.</summary>
+    public static void SkillPrefabs()
+    {
+        var bv = Host.Prefab("Skill/BlackView");
+        var view = bv.AddComponent<Skill_BlackView>();
+        view.image = bv.AddComponent<Image>();
+        bv.AddComponent<ScaleAnimation>();
+        Host.Prefab("Skill/Claw");
+        Host.Prefab("Skill/RedClaw");
+        var fb = Host.Prefab("Skill/FireBall");
+        var ball = fb.AddComponent<Skill_FireBall>();
+        ball.ar = fb.AddComponent<Animator>();
+        ball.soundFire = Clip("fire");
+        ball.Speed = 20;
+
+        var jg = Host.Prefab("Skill/Jiugongge");
+        var game = jg.AddComponent<Skill_Jiugongge>();
+        game.DangerBoxz = Enumerable.Range(0, 9).Select(i =>
+        {
+            var box = Scenes.Add<Image>(jg, "Box" + i).gameObject.AddComponent<DangerBox>();
+            box.transform.localPosition = new Vector3(i % 3, -(i / 3), 0);
+            box.X = i % 3;
+            box.Y = i / 3;
+            box.Jiugongge = game;
+            box.Shadow = Scenes.Add<Animator>(box.gameObject, "Shadow").gameObject;
+            return box;
+        }).ToArray();
+        game.Player = Scenes.Child(jg, "Player");
+        game.PlayerImage = Scenes.Add<Image>(game.Player, "Image");
+        game.PlayerAnimator = game.Player.AddComponent<Animator>();
+        game.DeadSprite = new Sprite { name = "dead" };
+        game.aBombMode = Skill_Jiugongge.BombMode.QuizPutter;
+        game.PutDanger.Cycle = 0.5f;
+        game.NeedQuiz = 1;
+        game.Quizz.Add(new Quiz { Interval = 0.5f, PoZ = { new Quiz.Po { SetBomb = new[] { 0, 1 } }, new Quiz.Po { SetBomb = new[] { 4 } } } });
+
+        var lr = Host.Prefab("Skill/LRCrazy");
+        var crazy = lr.AddComponent<Skill_LRCrazy>();
+        crazy.autoRotate = Scenes.Add<AutoMoveAndRotate>(lr, "Swirl");
+        crazy.Left = Scenes.Add<Image>(lr, "Left");
+        crazy.Right = Scenes.Add<Image>(lr, "Right");
+        crazy.Ring = Scenes.Add<Image>(lr, "Ring");
+        crazy.aImageSwitch = Scenes.Add<ImageSwitch>(lr, "Sand");
+        crazy.aImageSwitch.image = crazy.aImageSwitch.gameObject.AddComponent<Image>();
+        crazy.aImageSwitch.spritez = new[] { new Sprite { name = "sand0" }, new Sprite { name = "sand1" } };
+        crazy.aImageSwitch.still = new Sprite { name = "still" };
+        crazy.NeedKey = -1;
+        crazy.AddRotateSpeed = 30;
+        crazy.MinRotateZ = -720;
+        crazy.MaxRotateZ = 720;
+        crazy.LessTimer.Cycle = 0.5f;
     }
 
     /// <summary>The tile at (x, y) now.</summary>

@@ -11,6 +11,7 @@ public abstract class EngineTest : System.IDisposable
     {
         PlayerPrefs.Path = Path.Combine(Path.GetTempPath(), "prefs-" + System.Guid.NewGuid() + ".txt");
         Host.Reset();
+        UnityEngine.Random.InitState(7);
         // The game's statics, as a new start of the program has them.
         Setting.SpeakSpeed = 0.5f;
         Setting.Debug = true;
