@@ -24,7 +24,8 @@ namespace UnityEngine
         public float speed = 1;
         /// <summary>What SetBool, SetInteger and SetTrigger have set.</summary>
         public Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public void Play(string stateName) { state = stateName; playTime = 0; }
+        /// <summary>Starts the state from its beginning, unless it is the one already playing.</summary>
+        public void Play(string stateName) { if (state != stateName) { state = stateName; playTime = 0; } }
         public void CrossFade(string stateName, float transition) { Play(stateName); }
         public override void Stop() { state = ""; playTime = 0; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = state, normalizedTime = (float)playTime }; }
