@@ -61,8 +61,9 @@ public class stochastic
         {
             return to;
         }
-        // This puts the larger value in from, so the Range call below runs high to low.
-        if (to > from)
+        // This puts the smaller value in from, so the Range call below runs low to high and both
+        // ends can come out.
+        if (from > to)
         {
             //to跟啦為從大變小，互換兩者。
             basic.Swap(ref from, ref to);
