@@ -55,6 +55,8 @@ namespace UnityEngine
             keys.Clear(); lastKeys.Clear(); down.Clear(); up.Clear();
             hovered = pressed = null; pendingScene = null; quitRequested = false; scrollWheel = 0; mousePosition = Vector3.zero;
             Time.Reset(); SceneManager.Clear(); PlayerPrefs.Load(); AudioListener.volume = 1;
+            Screen.SetResolution(1280, 720, false); Application.targetFrameRate = -1;
+            QualitySettings.SetQualityLevel(3); QualitySettings.antiAliasing = 0; QualitySettings.vSyncCount = 1;
         }
 
         /// <summary>Quits as Unity does: OnApplicationQuit to every object, then PlayerPrefs are saved.</summary>
