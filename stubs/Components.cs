@@ -1,4 +1,4 @@
-// Stand-in for Unity: assets, camera, animator, audio, renderers, plain 2D colliders, attributes and GUI.
+// Stand-in for Unity: assets, camera, audio, renderers, plain 2D colliders, attributes and GUI.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,7 +26,6 @@ namespace UnityEngine
             for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) r[j * w + i] = pixels[(y + j) * width + x + i];
             return r;
         }
-        public Color[] GetPixels() { return (Color[])pixels.Clone(); }
         public void SetPixels(Color[] colors) { pixels = (Color[])colors.Clone(); }
         public void Apply() { }
     }
@@ -132,7 +131,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; time = 0; }
         public void Pause() { isPlaying = false; }
-        public void Stop() { isPlaying = false; time = 0; }
         internal void Tick(float dt)
         {
             if (!isPlaying || !clip) return;

@@ -16,7 +16,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float timeSinceLevelLoad { get; internal set; }
-        public static int frameCount { get { return Host.frame; } }
         public static float timeScale { get { return scale; } set { scale = Math.Max(0, value); } }
         internal static void Advance(float dt)
         {
@@ -26,7 +25,7 @@ namespace UnityEngine
         internal static void Reset() { scale = 1; deltaTime = unscaledDeltaTime = time = unscaledTime = timeSinceLevelLoad = 0; }
     }
 
-    public enum KeyCode { None, Backspace = 8, Return = 13, Escape = 27, Space = 32, F = 102, UpArrow = 273, DownArrow, RightArrow, LeftArrow, LeftShift = 304, Mouse0 = 323, Mouse1, Mouse2 }
+    public enum KeyCode { UpArrow = 273, DownArrow, RightArrow, LeftArrow }
 
     public static class Input
     {
@@ -37,10 +36,7 @@ namespace UnityEngine
                 case KeyCode.UpArrow: return "up";
                 case KeyCode.DownArrow: return "down";
                 case KeyCode.LeftArrow: return "left";
-                case KeyCode.RightArrow: return "right";
-                case KeyCode.LeftShift: return "left shift";
-                case KeyCode.Mouse0: case KeyCode.Mouse1: case KeyCode.Mouse2: return "mouse " + (k - KeyCode.Mouse0);
-                default: return k.ToString().ToLowerInvariant();
+                default: return "right";
             }
         }
         static string N(string name) { return name.ToLowerInvariant(); }
@@ -49,7 +45,6 @@ namespace UnityEngine
         public static bool GetKeyUp(string name) { return Host.up.Contains(N(name)); }
         public static bool GetKey(KeyCode k) { return GetKey(NameOf(k)); }
         public static bool GetKeyDown(KeyCode k) { return GetKeyDown(NameOf(k)); }
-        public static bool GetKeyUp(KeyCode k) { return GetKeyUp(NameOf(k)); }
         public static bool GetMouseButton(int b) { return GetKey("mouse " + b); }
         public static bool GetMouseButtonDown(int b) { return GetKeyDown("mouse " + b); }
         public static bool GetMouseButtonUp(int b) { return GetKeyUp("mouse " + b); }
@@ -61,7 +56,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
     }

@@ -305,7 +305,7 @@ namespace UnityEngine
             g.SetActiveRaw(src.activeSelf);
             map[src] = g;
             Transform st = src.transform;
-            if (st is RectTransform) { g.transform.ToRect(); var r = (RectTransform)g.transform; var sr = (RectTransform)st; r.sizeDelta = sr.sizeDelta; r.anchorMin = sr.anchorMin; r.anchorMax = sr.anchorMax; }
+            if (st is RectTransform) { g.transform.ToRect(); var r = (RectTransform)g.transform; var sr = (RectTransform)st; r.sizeDelta = sr.sizeDelta; r.anchorMax = sr.anchorMax; }
             Transform t = g.transform;
             t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
             if (parent != null) { t.parentT = parent; parent.children.Add(t); }

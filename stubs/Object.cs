@@ -96,7 +96,6 @@ namespace UnityEngine
         }
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
         public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
-        public T GetComponentInChildren<T>() { return transform.SelfAndChildren().Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null); }
 
         /// <summary>An active object by name, or by a path of names from a root ("a/b").</summary>
         public static GameObject Find(string name)
@@ -130,7 +129,6 @@ namespace UnityEngine
         public override string name { get { return owner.name; } set { owner.name = value; } }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
         public void SendMessage(string method, object value, SendMessageOptions options) { owner.SendMessage(method, value, options); }
         internal bool awoken, started;
     }

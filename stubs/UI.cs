@@ -19,7 +19,6 @@ namespace UnityEngine
     {
         public Vector3 position;
         public Color32 color;
-        public static UIVertex simpleVert { get { return new UIVertex { color = new Color32(255, 255, 255, 255) }; } }
     }
 
     public class TextGenerator
@@ -109,12 +108,9 @@ namespace UnityEngine.UI
                 verts.Add(new UIVertex { position = m.vertices[i], color = i < m.colors32.Length ? m.colors32[i] : new Color32(255, 255, 255, 255) });
             indices.AddRange(m.GetTriangles(0));
         }
-        public int currentVertCount { get { return verts.Count; } }
-        public int currentIndexCount { get { return indices.Count; } }
         public void Clear() { verts.Clear(); indices.Clear(); }
         public void AddVert(UIVertex v) { verts.Add(v); }
         public void AddTriangle(int a, int b, int c) { indices.Add(a); indices.Add(b); indices.Add(c); }
-        public void PopulateUIVertex(ref UIVertex v, int i) { v = verts[i]; }
         /// <summary>One vertex per triangle corner.</summary>
         public void GetUIVertexStream(List<UIVertex> stream) { stream.Clear(); stream.AddRange(indices.Select(i => verts[i])); }
         public void AddUIVertexStream(List<UIVertex> stream, List<int> streamIndices)

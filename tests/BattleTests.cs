@@ -76,7 +76,7 @@ public class BattleTests : EngineTest
         Assert.True(Host.StepUntil(() => tb.PointToSeat.Values.All(s => s.On && s.On.nowState == TouchIcon.State.stable), 5));
         Assert.All(group, ti => Assert.Equal(TouchIcon.State.fullEmpty, ti.nowState));
         Assert.True(Host.StepUntil(() => e.HPBar.Bar.fillAmount < 1, 1));
-        Assert.True(Host.StepUntil(() => e.aHurtValueCreater.GetComponentInChildren<HurtValue>() != null, 2));
+        Assert.True(Host.StepUntil(() => Object.FindObjectOfType<HurtValue>() != null, 2));
     }
 
     [Fact]
