@@ -7,7 +7,6 @@ using System;
 public class EnemySkill
 {
     public string Index;
-    public string type;
     /// <summary>
     /// 顯示的名字，沒有就用種類
     /// </summary>
@@ -32,7 +31,7 @@ public class EnemySkill
     public EnemySkill(EnemyData edata, int i, data.EasyDictionary<string, Action<GameTable2, EnemySkill>> SpecList)
     {
         Index = "skill" + i + ".";
-        type = edata["skill" + i];
+        string type = edata["skill" + i];
         name = edata.ContainsKey(Index + "name") ? edata[Index + "name"] : type;
         if (edata.ContainsKey(Index + "animation"))
         {
