@@ -92,7 +92,7 @@ public class MiniGameTests : EngineTest
         Assert.True(tb.Playing);
         var view = Object.FindObjectOfType<Skill_BlackView>();
         Assert.Equal(80, view.GetComponent<ScaleAnimation>().ScaleSpeed);
-        Assert.Equal("PrettyHurt", tb.aWoman.character.state == "beHurt3" ? "PrettyHurt" : tb.aWoman.character.state);
+        Assert.Equal("beHurt3", tb.aWoman.character.state);
     }
 
     [Fact]
