@@ -1,5 +1,6 @@
 // The host's part for the game's start, as a player meets it: it builds each scene's objects as Unity would
-// load them, steps frames, presses Game_Start on the main menu and clicks through the first story.
+// load them, steps frames, presses Game_Start on the main menu and clicks through the first story, when it
+// plays (a later run goes straight to the map).
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -32,7 +33,7 @@ public static class Program
                 System.Console.WriteLine((story.TalkerNameShower.text.Length > 0 ? story.TalkerNameShower.text + ": " : "") + story.TextShower.OriginText);
                 story.Click();
             }
-            return over && SceneManager.GetActiveScene().name == "map";
+            return SceneManager.GetActiveScene().name == "map";
         }, 60);
         return ended ? 0 : 1;
     }

@@ -250,6 +250,7 @@ public class TopSystem : DALLETROBase
         if (UseDefaultAlphaTransitionsScene && !UseAnimationTransitionsScene)
         {
             float to = aTransitionsSceneState == TransitionsSceneState.TransitionsOut ? 1 : 0;
+            CanvasScene.SetActive(true);
             Black.color = new Color(Black.color.r, Black.color.g, Black.color.b, Mathf.MoveTowards(Black.color.a, to, AlphaSpeed * Time.unscaledDeltaTime));
             CanTransitionsSceneOut = Black.color.a == to;
         }

@@ -84,7 +84,10 @@ namespace UnityEngine
         public static int width = 1280, height = 720;
         public static bool fullScreen;
         public static Resolution[] resolutions = { new Resolution { width = 1280, height = 720, refreshRate = 60 }, new Resolution { width = 1920, height = 1080, refreshRate = 60 } };
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+        static int[] size;
+        /// <summary>As in Unity, the new size takes effect when the frame ends; width and height read the old one until then.</summary>
+        public static void SetResolution(int w, int h, bool full) { size = new[] { w, h }; fullScreen = full; }
+        internal static void Apply() { if (size != null) { width = size[0]; height = size[1]; size = null; } }
         public static void SetResolution(int w, int h, bool full, int refreshRate) { SetResolution(w, h, full); }
     }
 

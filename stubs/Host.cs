@@ -55,7 +55,7 @@ namespace UnityEngine
             keys.Clear(); lastKeys.Clear(); down.Clear(); up.Clear();
             hovered = pressed = null; pendingScene = null; quitRequested = false; scrollWheel = 0; mousePosition = Vector3.zero;
             Time.Reset(); SceneManager.Clear(); PlayerPrefs.Load(); AudioListener.volume = 1;
-            Screen.SetResolution(1280, 720, false); Application.targetFrameRate = -1;
+            Screen.SetResolution(1280, 720, false); Screen.Apply(); Application.targetFrameRate = -1;
             QualitySettings.SetQualityLevel(3); QualitySettings.antiAliasing = 0; QualitySettings.vSyncCount = 1;
         }
 
@@ -98,6 +98,7 @@ namespace UnityEngine
             RunCoroutines(true);
             foreach (var d in destroys.ToList())
                 if (d.Value <= Time.time) { destroys.Remove(d); DestroyNow(d.Key); }
+            Screen.Apply();
             scrollWheel = 0;
         }
 

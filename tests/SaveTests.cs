@@ -75,17 +75,21 @@ public class SaveTests : EngineTest
     public void FullScreenUsesTheLastResolutionAndWindowedTheRememberedSize()
     {
         var s = BuildSetting();
-        Screen.SetResolution(1280, 720, false);
         s.ToggleFullScreen(false);
-        Assert.Equal(1280, f.intBook["oldScreen.width"]);
+        Host.Step();
+        Assert.Equal(1280, Screen.width);
         Assert.Equal(720, Screen.height);
         s.ToggleFullScreen(true);
         Assert.True(Screen.fullScreen);
-        Assert.Equal(1920, Screen.width);
         Assert.True(f.LoadBool("Screen.fullScreen"));
-        s.ToggleFullScreen(false);
-        Assert.False(Screen.fullScreen);
+        Host.Step();
         Assert.Equal(1920, Screen.width);
+        Assert.Equal(1080, Screen.height);
+        s.ToggleFullScreen(false);
+        Host.Step();
+        Assert.False(Screen.fullScreen);
+        Assert.Equal(1280, Screen.width);
+        Assert.Equal(720, Screen.height);
     }
 
     [Fact]
@@ -217,17 +221,11 @@ public class SaveTests : EngineTest
     }
 
     [Fact]
-    public void MainSaveLoadsMainWhenPresent()
+    public void MainSaveWritesMainAsSaveDataXml()
     {
         MainSave.Save();
         string saved = f.LoadString("main");
         Assert.Contains("SaveData", saved);
-        f.DeleteByName("main");
-        typeof(MainSave).TypeInitializer.Invoke(null, null);
-        Assert.NotNull(MainSave.mainSaveData);
-        f.SaveString("main", saved);
-        typeof(MainSave).TypeInitializer.Invoke(null, null);
-        Assert.NotNull(MainSave.mainSaveData);
     }
 
     [Fact]

@@ -29,6 +29,13 @@ public class StartTests : EngineTest
         Assert.Equal(0, Program.Main());
         Assert.Equal("map", SceneManager.GetActiveScene().name);
         Assert.True(f.boolBook["first-avg-ok"]);
+
+        // A later run reads first-avg-ok back and goes from Game_Start straight to the map.
+        Host.Reset();
+        var loaded = new System.Collections.Generic.List<string>();
+        SceneManager.sceneLoaded += (s, m) => loaded.Add(s.name);
+        Assert.Equal(0, Program.Main());
+        Assert.Equal(new[] { "MainMenu", "LoadingBarScene", "map" }, loaded);
     }
 
     [Fact]
@@ -200,8 +207,11 @@ public class StartTests : EngineTest
         Assert.Equal("town", GameObject.Find("BGM").GetComponent<AudioSource>().clip.name);
         top.ClearBackgroundMusic();
         Assert.False(GameObject.Find("BGM").GetComponent<AudioSource>().isPlaying);
+        Assert.False(top.CanvasScene.activeSelf);
         top.GoPageChoose();
         Assert.Equal("Page", LoadingPage.GoSceneTarget);
+        Host.Step();
+        Assert.True(top.Black.gameObject.activeInHierarchy && top.Black.color.a > 0);
         Assert.True(Host.StepUntil(() => SceneManager.GetActiveScene().name == "Page", 10));
         top.GoMainMenu();
         Assert.True(Host.StepUntil(() => SceneManager.GetActiveScene().name == "MainMenu", 10));
