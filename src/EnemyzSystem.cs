@@ -122,6 +122,8 @@ public class EnemyzSystem : DALLETROBase
                 UnUse(c--, true);
             }
         }
+        // The unused slots never held an enemy, so ReUse may not bring them back.
+        dead.Clear();
         SetTipOnEnemy();
     }
 

@@ -173,7 +173,8 @@ public class TouchIcon : DALLETROBase
 
 						// 如果是 心
 						if (this.iconType == IconType.heart)
-						{
+						{	// 治疗已在消除时加上，这一发只把它送到玩家
+							this.Performance.HealPlayer(table.HeartTarget);
 						}
 						else if (this.table.Enemy)
 						{	//非心

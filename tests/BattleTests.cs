@@ -36,7 +36,8 @@ public class BattleTests : EngineTest
         Assert.Single(slime.EnemySkillz);
         Assert.Equal("撞擊", slime.EnemySkillz[0].name);
         Assert.Equal(12, Enemy(1).aEnemyInfomation.TimeCycle);
-        Assert.False(tb.aEnemyzSystem.dead.Single().Value.activeSelf);
+        Assert.Null(GameObject.Find("EnemyContainer1")); // the "X" slot's container is hidden
+        Assert.Empty(tb.aEnemyzSystem.dead);
         Assert.Equal(37, tb.TouchIconz.Count);
         Assert.Equal(37, tb.PointToSeat.Count);
     }

@@ -119,10 +119,14 @@ public class MiniGameTests : EngineTest
         Host.StepUntil(() => false, 3);
         Assert.InRange(cry.transform.childCount, 5, 25);
 
-        var shot = Tile(3, 3).Performance.HealPlayer(tb.HeartTarget);
-        Host.Step();
-        Assert.True(shot.gameObject.activeSelf);
+        tb.aPlayerInfomation.HP.V = 50;
+        Tap(Group(TouchIcon.IconType.heart, Tile(4, 2), Tile(4, 3), Tile(5, 3))[0]);
+        float healed = tb.aPlayerInfomation.HP.V;
+        ShotToTarget shot = null;
+        Assert.True(Host.StepUntil(() => (shot = Object.FindObjectsOfType<ShotToTarget>().FirstOrDefault(s => s.Target == tb.HeartTarget)) != null, 3));
         Assert.True(Host.StepUntil(() => !shot.gameObject.activeSelf, 2));
+        Assert.Equal(59, healed);
+        Assert.Equal(healed, tb.aPlayerInfomation.HP.V);
     }
 
     [Fact]

@@ -120,6 +120,24 @@ public class SkillTests : EngineTest
         Assert.Same(tb.CanvasGame.transform, Object.FindObjectOfType<Skill_Jiugongge>().transform.parent);
     }
 
+    [Fact]
+    public void ResurrectionBringsBackOnlyAnEnemyThatFellAndTheBattleCanStillBeWon()
+    {
+        Scenes.TopSystemPrefab();
+        var tb = Start("e0", "X", "e1");
+        EnemyAI fell = Enemy(0), living = Enemy(1);
+        fell.HurtEnemy(1000);
+        Assert.True(Host.StepUntil(() => tb.aEnemyzSystem.AIz.Count == 1, 3));
+        Fire(living, "Resurrection");
+        Assert.Equal(new[] { living, fell }, tb.aEnemyzSystem.AIz);
+        Assert.Empty(tb.aEnemyzSystem.dead);
+        Assert.Equal(fell.aEnemyInfomation.HP.max, fell.aEnemyInfomation.HP.V);
+        fell.HurtEnemy(1000);
+        living.HurtEnemy(1000);
+        Assert.True(Host.StepUntil(() => !tb.Playing, 3));
+        Assert.Equal(Game.WinOrLose.Win, tb.PlayingGame.finalWinOrLose);
+    }
+
     static void Use(PlayerSkill bar, int slot, CardSkill card)
     {
         bar.KeyToSkill[slot] = card;
