@@ -12,7 +12,8 @@ public class safeTest : DALLETROBase
 		// exception.
 		ThreadStart ts = () =>
 		{
-			Thread.Sleep(30000);
+			try { Thread.Sleep(30000); }
+			catch (ThreadInterruptedException) { return; }
 			t.myTimeState = t.MyTimeState.Stop;
 
 			Debug.LogException(new System.Exception());
@@ -23,8 +24,8 @@ public class safeTest : DALLETROBase
 
 	void OnApplicationQuit()
 	{
-		// Aborts the sleeping thread so it does not outlive play.
-		th.Abort();
+		// Wakes the sleeping thread, which then ends, so it does not outlive play.
+		th.Interrupt();
 	}
 
 	// Update is called once per frame

@@ -258,10 +258,20 @@ public class ComponentTests : EngineTest
         Assert.True(keep);
         Assert.False(gizmo);
 
-        Host.Step(1);
         var watchdog = new GameObject("Watchdog").AddComponent<safeTest>();
-        typeof(safeTest).GetMethod("Update", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(watchdog, null);
+        Host.Step();
+        Assert.False(Host.quitRequested);
+        Host.Step(1);
         Assert.True(Host.quitRequested);
+        var th = (System.Threading.Thread)typeof(safeTest).GetField("th", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(watchdog);
+        var log = new System.IO.StringWriter();
+        var console = System.Console.Out;
+        System.Console.SetOut(log);
+        try { Host.Quit(); }
+        finally { System.Console.SetOut(console); }
+        Assert.True(th.Join(1000));
+        Assert.DoesNotContain("Exception", log.ToString());
+        Assert.Equal(t.MyTimeState.Playing, t.myTimeState);
     }
     static void SceneManagerLoad(string name)
     {
