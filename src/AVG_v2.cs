@@ -154,7 +154,7 @@ public class AVG_v2 : MonoBehaviour
                         case "設定文字出現速度倍率":
                             // Argument follows the keyword, e.g. "設定文字出現速度倍率［2" doubles the player
                             // speed.
-                            float v = float.Parse(par[i + 1]);
+                            float v = float.Parse(par[i + 1], System.Globalization.CultureInfo.InvariantCulture);
                             TextShower.ShowOneTextPerSecond = Setting.GetSpeakSpeed() * v;
                             nextLineSet = false;
                             break;
@@ -288,22 +288,29 @@ public class AVG_v2 : MonoBehaviour
                             Actor2 TargetActor2 = GetActorByName(otherTarget);
                             string data_path = par[i + 2];
 
-                            TargetActor2.SetSprite(data_path);
+                            if (TargetActor2)
+                                TargetActor2.SetSprite(data_path);
                             nextLineSet = false;
                             break;
 
                         case "正方向":
                             otherTarget = par[0];
                             Actor2 TargetActor3 = GetActorByName(otherTarget);
-                            TargetActor3.Flippable.horizontal = false;
-                            TargetActor3.img.SetAllDirty();
+                            if (TargetActor3)
+                            {
+                                TargetActor3.Flippable.horizontal = false;
+                                TargetActor3.img.SetAllDirty();
+                            }
                             nextLineSet = false;
                             break;
                         case "反方向":
                             otherTarget = par[0];
                             Actor2 TargetActor4 = GetActorByName(otherTarget);
-                            TargetActor4.Flippable.horizontal = true;
-                            TargetActor4.img.SetAllDirty();
+                            if (TargetActor4)
+                            {
+                                TargetActor4.Flippable.horizontal = true;
+                                TargetActor4.img.SetAllDirty();
+                            }
                             nextLineSet = false;
                             break;
                         case "背景圖片":
@@ -325,10 +332,10 @@ public class AVG_v2 : MonoBehaviour
                             switch (Use)
                             {
                                 case "秒":
-                                    StartCoroutine(WaitTime(float.Parse(par[i + 1])));
+                                    StartCoroutine(WaitTime(float.Parse(par[i + 1], System.Globalization.CultureInfo.InvariantCulture)));
                                     break;
                                 case "分":
-                                    StartCoroutine(WaitTime(float.Parse(par[i + 1]) * 60));
+                                    StartCoroutine(WaitTime(float.Parse(par[i + 1], System.Globalization.CultureInfo.InvariantCulture) * 60));
                                     break;
                             }
                             nextLineSet = false;
@@ -376,12 +383,13 @@ public class AVG_v2 : MonoBehaviour
     }
 
     /// <summary>
-    /// Delays 0.5 s for each actor found in the "Stay" state, checked once per actor, then
-    /// advances.
+    /// Waits a frame, so the line that started it finishes first, then delays 0.5 s for each
+    /// actor found in the "Stay" state, checked once per actor, then advances.
     /// </summary>
     IEnumerator WaitMoving()
     {
         Wait = true;
+        yield return null;
         for (int i = 0; i < Actorz.Length; i++)
         {
             if (Actorz[i].isStaying())

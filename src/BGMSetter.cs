@@ -28,7 +28,7 @@ public class BGMSetter : DALLETROBase
         AudioSource aSource = BGM.BGMObject.GetComponent<AudioSource>();
         aSource.loop = !dontLoop;
 
-        AudioControl aAudioControl = BGM.BGMObject.GetComponent<AudioControl>();
+        AudioControl aAudioControl = global::sub.Keep<AudioControl>(BGM.BGMObject);
         aAudioControl.TargetMax = Volume;
     }
 	

@@ -49,11 +49,12 @@ public class LimitText : DALLETROBase
 		Shower.text = shown;
 	}
 	/// <summary>
-	/// CheckedIndex is not reset here.
+	/// Starts the new text from its first character.
 	/// </summary>
 	public void SetNewText(string Text){
 		OriginText=Text;
 		ShowOutLenth.V=0;
+		CheckedIndex=0;
 	}
 	public void ShowFullText(){
 		ShowOutLenth.V=ShowOutLenth.max;

@@ -60,6 +60,9 @@ public class LoadingPage : DALLETROBase
 				aLoadingBar.ZeroToOnePercent = Mathf.SmoothDamp (aLoadingBar.ZeroToOnePercent, aAsyncOperation.progress, ref v, SmoothTime);
 					}
 
+			}else if(aAsyncOperation.progress>=0.9f){
+				StartCoroutine(WaitOneSecondToJumpOrDirectJump());
+				break;
 			}
 			yield return new WaitForEndOfFrame ();
 		}

@@ -36,16 +36,15 @@ public class TitleTreeAnimation : DALLETROBase
         if (Alpha < 0)
         {
             Speed = -Speed;
-            // The swap happens only at zero alpha, so the change is hidden; Index then advances
-            // and wraps to 0.
-            image.sprite = Treez[Index];
-
+            // The swap happens only at zero alpha, so the change is hidden; Index advances,
+            // wraps to 0, and its tree is shown next.
             Alpha = 0;
             Index++;
             if (Index >= Treez.Length)
             {
                 Index = 0;
             }
+            image.sprite = Treez[Index];
 
         }
 

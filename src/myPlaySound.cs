@@ -25,6 +25,8 @@ public class myPlaySound : DALLETROBase
 	public void Play()
 	{
 		// Volume and position are applied to the returned source after playback has begun.
+		if (!soundToPlay)
+			return;
 		AudioSource aAudioSource = sound.Play(soundToPlay);
 		aAudioSource.volume = SoundVolume;
 		aAudioSource.transform.position = transform.position;

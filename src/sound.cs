@@ -116,6 +116,7 @@ public class sound
         audio.Play();
 
         Object.Destroy(picGO, audio.clip.length);
+        Object.Destroy(audio.clip, audio.clip.length);
 
         return audio;
     }

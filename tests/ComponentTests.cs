@@ -36,6 +36,18 @@ public class ComponentTests : EngineTest
     }
 
     [Fact]
+    public void AStrongSetterStartsTheMusicAndBringsItToItsVolume()
+    {
+        Scenes.Camera();
+        var setter = new GameObject("Setter").AddComponent<BGMSetter>();
+        setter.useMyMusic = true;
+        setter.strong = true;
+        Host.Step();
+        Assert.Equal("bgm_normalFight", Bgm.clip.name);
+        Assert.True(Host.StepUntil(() => Bgm.volume == BGMSetter.Volume, 1));
+    }
+
+    [Fact]
     public void OneShotSoundsPlayAtTheMultiplierAndGoAfterTheirClip()
     {
         var listener = Scenes.Camera().gameObject;

@@ -64,10 +64,11 @@ public class StartTests : EngineTest
         Press("a");
         Assert.False(press.N.activeSelf);
         Assert.True(press.T.activeSelf);
-        Assert.True(Host.StepUntil(() => trees.Index == 1, 3));
         Assert.Equal("tree0", trees.image.sprite.name);
-        Assert.True(Host.StepUntil(() => trees.Index == 0, 3));
+        Assert.True(Host.StepUntil(() => trees.Index == 1, 3));
         Assert.Equal("tree1", trees.image.sprite.name);
+        Assert.True(Host.StepUntil(() => trees.Index == 0, 3));
+        Assert.Equal("tree0", trees.image.sprite.name);
 
         Host.Reset();
         Scenes.MainMenu();

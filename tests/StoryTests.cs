@@ -70,6 +70,34 @@ public class StoryTests : EngineTest
     }
 
     [Fact]
+    public void NumbersInTheScriptReadTheSameOnACommaLocale()
+    {
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            var avg = Play("一\n設定文字出現速度倍率［1.5\n等待［0.5［秒\n好");
+            avg.TextShower.ShowFullText();
+            avg.Click();
+            Assert.Equal(Setting.GetSpeakSpeed() * 1.5f, avg.TextShower.ShowOneTextPerSecond);
+            Assert.True(Host.StepUntil(() => !avg.Wait, 1));
+        }
+        finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+    }
+
+    [Fact]
+    public void CommandsOnAnAbsentActorAndAMoveWaitLetTheScriptGoOnLineByLine()
+    {
+        var avg = Play("丙［反方向\n丙［正方向\n變化立繪［丙［image/actor/x\n甲［左進場［等待移動\n你好\n再見");
+        Assert.Equal(3, avg.LinezIndex);
+        Assert.True(avg.Wait);
+        Assert.True(Host.StepUntil(() => !avg.Wait, 1));
+        Assert.Equal(4, avg.LinezIndex);
+        Host.Step(1);
+        Assert.Equal("你好", avg.TextShower.Shower.text);
+    }
+
+    [Fact]
     public void SkipKeepsAdvancingOnItsCycle()
     {
         var avg = Play("一\n二\n三\n四");
