@@ -85,7 +85,7 @@ public class EnemyAI : DALLETROBase
         aEnemyInfomation.name = EnemyNameText.text = edata["name"];
         EnemyImage.sprite = data.GetData<Sprite>("image/monster/" + edata["image"]);
 
-        gameObject.AddComponent<PolygonCollider2D>();
+        global::sub.Keep<PolygonCollider2D>(gameObject);
 
         if (edata.ContainsKey("stay"))
         {
@@ -124,6 +124,7 @@ public class EnemyAI : DALLETROBase
         // i equals the number of skills found.
         print("共" + i + "技能");
     }
+    IEnumerator aUIFade;
     public void UnUse(bool Quick)
     {
         gameObject.SetActive(false);
@@ -136,8 +137,10 @@ public class EnemyAI : DALLETROBase
         }
         else
         {
-            synchronous.behaviour.StopCoroutine(UIFallUp());
-            synchronous.behaviour.StartCoroutine(UIFallDown());
+            if (aUIFade != null)
+                synchronous.behaviour.StopCoroutine(aUIFade);
+            aUIFade = UIFallDown();
+            synchronous.behaviour.StartCoroutine(aUIFade);
         }
     }
     public void Use(bool Quick)
@@ -151,8 +154,10 @@ public class EnemyAI : DALLETROBase
         }
         else
         {
-            synchronous.behaviour.StopCoroutine(UIFallDown());
-            synchronous.behaviour.StartCoroutine(UIFallUp());
+            if (aUIFade != null)
+                synchronous.behaviour.StopCoroutine(aUIFade);
+            aUIFade = UIFallUp();
+            synchronous.behaviour.StartCoroutine(aUIFade);
         }
     }
     IEnumerator UIFallDown()
@@ -465,7 +470,7 @@ public class EnemyAI : DALLETROBase
                 // A negative TimeToUse marks a one-shot skill, removed after it fires.
                 if (aSkill.TimeToUse < 0)
                 {
-                    EnemySkillz.RemoveAll((m) => m.TimeToUse < 0);
+                    EnemySkillz.Remove(aSkill);
                 }
 
                 Table.HurPlayer((aSkill.at + aEnemyInfomation.baseAT)* aEnemyInfomation.magnificationAT);

@@ -65,6 +65,11 @@ public class EnemyzSystem : DALLETROBase
         {
             SetNextTarget(Index);
         }
+        // An enemy before the target shifts it down one, so the lock stays on it.
+        else if (Index > c)
+        {
+            Index--;
+        }
     }
     public EnemyAI ReUse()
     {
@@ -172,7 +177,8 @@ public class EnemyzSystem : DALLETROBase
     }
     private void SetTipOnEnemy()
     {
-        aEnemyLockTip.transform.position = Camera.main.WorldToScreenPoint(LockingEnemy.transform.position);
+        if (LockingEnemy)
+            aEnemyLockTip.transform.position = Camera.main.WorldToScreenPoint(LockingEnemy.transform.position);
     }
     public static TextAsset GetEnemtTextAsset(string enemy)
     {

@@ -379,8 +379,6 @@ public class GameTable2:DALLETROBase
 					around.SetIconCleaning ();
 					if (caller.iconType == TouchIcon.IconType.heart) {
 
-						aPlayerInfomation.HP.V += (C+aPlayerInfomation.baseHeal)
-                            * aPlayerInfomation.magnificationHeal;
 						// C equals Around.Count here, so each tile's Heal equals
 						// magnificationHeal.
 						around.Heal = (C* aPlayerInfomation.magnificationHeal) / Around.Count;
@@ -392,6 +390,11 @@ public class GameTable2:DALLETROBase
                         around.Heal = 0;
                         around.Hurt = HurtValue;
 					}
+				}
+				// The group heals once, by its size.
+				if (caller.iconType == TouchIcon.IconType.heart) {
+					aPlayerInfomation.HP.V += (C+aPlayerInfomation.baseHeal)
+                        * aPlayerInfomation.magnificationHeal;
 				}
 
 				aPlayerHelperAI.Clean(caller.iconType,C);
@@ -451,7 +454,8 @@ public class GameTable2:DALLETROBase
 
     /// <summary>
     /// Range counts the centre, so Range 1 returns only the centre and Range 2 adds its neighbours.
-    /// Type and death tiles are not checked here.
+    /// Type and death tiles are not checked here. A tile reached again by a shorter path is
+    /// expanded again, so every tile within Range is found.
     /// </summary>
     public void GetAround(HexagonPoint center, List<TouchIcon> Around, int Range)
     {
@@ -475,15 +479,14 @@ public class GameTable2:DALLETROBase
         {
             return;
         }
-        if (Around.Contains(TouchIcon))
-        {
-            return;
-        }
         if ( TouchIcon.nowState != TouchIcon.State.moving && TouchIcon.nowState != TouchIcon.State.stable)
         {
             return;
         }
-        Around.Add(TouchIcon);
+        if (!Around.Contains(TouchIcon))
+        {
+            Around.Add(TouchIcon);
+        }
         for (int i = 0; i < SixPosible.Length; i++)
         {
             var newCenter = new HexagonPoint(seat.Point.x + SixPosible[i].x, seat.Point.y + SixPosible[i].y);

@@ -275,11 +275,11 @@ public class IconTouchPerformance : DALLETROBase
     /// e.g. 4 sprites and per 0.5 give index 2.
     /// </summary>
     public void SetIceState(float per){
-        var iceRenderer = Next.GetComponent<SpriteRenderer>();
         if(per==0){
             GoodbyeToPast();
             return;
         }
+        var iceRenderer = Next.GetComponent<SpriteRenderer>();
         iceRenderer.GetComponent<Animator>().Stop();
         // per must stay above 0 and at most 1; a negative value would index past the array.
         iceRenderer.sprite = iceState[Mathf.FloorToInt(iceState.Length * (1-per))];

@@ -72,10 +72,11 @@ public class PlayerHelperAI : DALLETROBase
       for (int i = 0; i < aGameTable2.aEnemyzSystem.AIz.Count;i ++)
       {
         EnemyAI E = aGameTable2.aEnemyzSystem.AIz[i];
-        // One shared flag covers every boss; once set, Update never clears it.
+        // One shared flag covers every boss; RebackCallEnemyDown clears it 10 seconds later.
         if (E.boss && !EnemyAlarm && E.aEnemyInfomation.HP.V < E.aEnemyInfomation.HP.max * 0.20f)
         {
           EnemyAlarm = true;
+          StartCoroutine(RebackCallEnemyDown());
           aGameHelperz.CreateInfomation(E.aEnemyInfomation.name + "呈現非常虛弱!");
         }
       }

@@ -37,8 +37,7 @@ public class SKillButtonImage : DALLETROBase
 		// Darkens toward DarkCD while charging; CD.max must be non-zero.
 		image.color = Color.Lerp (aPlayerSkill.DarkCD, aPlayerSkill.OKCD, c.CD.V / c.CD.max);
 		CD.enabled = true;
-		// fillAmount takes the raw CD.V, so this fill is only a 0 to 1 ratio when CD.max is 1.
-		CD.fillAmount = c.CD.V;
+		CD.fillAmount = c.CD.V / c.CD.max;
 		//如果有字數且
 		if (c.aType == CardSkill.type.ConsumableItem) {
 			Counter.enabled = true;

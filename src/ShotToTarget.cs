@@ -60,7 +60,7 @@ public class ShotToTarget : DALLETROBase
 		switch (aMoveType) {
 		case MoveType.TurnForward:
 			transform.LookAt (Target.transform);
-			transform.Translate (transform.forward * GetFinalSpeed ());
+			transform.Translate (transform.forward * GetFinalSpeed (), Space.World);
 			break;
 		case MoveType.PositionIn:
 			transform.position = Vector2.MoveTowards (transform.position, Target.transform.position, GetFinalSpeed ());

@@ -48,12 +48,11 @@ public class ShowTimeLableEffect : DALLETROBase
             {
                 timer.Cycle = UserKeyCycle * 0.03f;
             }
-            // At zero remaining time cycling stops, but the label still advances once below, so
-            // the first label set here is overwritten.
+            // At zero remaining time cycling stops on the first label.
             if (gameTable.LessTime == 0)
             {
                 timer.Cycle = float.PositiveInfinity;
-                text.text = lableCollection[0];
+                lableCollectionIndex = 0;
             }
             // Wraps the index so it stays within the array before the post-increment read.
             if (lableCollectionIndex >= lableCollection.Length)

@@ -17,8 +17,8 @@ public class Skill_FireBall : DALLETROBase
     {
         GameTable2.Table.aWoman.UseFireBall();
         ar.Play("start");
-        // Waits for the length of the state that is current right after Play, which may still be
-        // the previous state on this frame.
+        // The played state is current from the next frame; then its length is waited for.
+        yield return null;
         yield return new WaitForSeconds(ar.GetCurrentAnimatorStateInfo(0).length);
         ar.Play("move");
         // Stops within one unit of the target; zPos -5 keeps the ball drawn in front.
@@ -32,6 +32,7 @@ public class Skill_FireBall : DALLETROBase
         Target.HitAndShowNumber(Hurt);
         sound.Play(soundFire).volume = 1;
         ar.Play("end");
+        yield return null;
         yield return new WaitForSeconds(ar.GetCurrentAnimatorStateInfo(0).length);
         Destroy(gameObject);
     }

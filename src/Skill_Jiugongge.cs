@@ -216,7 +216,7 @@ public class Skill_Jiugongge : DALLETROBase
             // Cell index is x + 3 * y; for example (2, 1) maps to box 5.
             DangerBox nowDangerBox = DangerBoxz[PlayerX + 3 * PlayerY];
             Player.transform.position = Vector2.MoveTowards(Player.transform.position, nowDangerBox.transform.position, Speed * t.delta);
-            if (Equals(Player.transform.position,  nowDangerBox.transform.position))
+            if (Equals((Vector2)Player.transform.position,  (Vector2)nowDangerBox.transform.position))
             {
                 Moving = false;
             }

@@ -64,11 +64,18 @@ public class BattleTests : EngineTest
     public void ATapClearsAGroupWhoseShotsHitTheLockedEnemyAndTheBoardRefills()
     {
         var tb = Start("e1");
+        tb.aShotToEnemy.GetComponent<ShotToTarget>().aMoveType = ShotToTarget.MoveType.TurnForward;
         var group = Group(TouchIcon.IconType.saber, Tile(3, 3), Tile(3, 4), Tile(4, 4));
         Tap(group[0]);
         Assert.All(group, ti => Assert.Equal(TouchIcon.State.cleaning, ti.nowState));
         Assert.All(group, ti => Assert.Equal(10, ti.Hurt));
         Assert.Equal(3, tb.PlayingGame.Counter[TouchIcon.IconType.saber]);
+        ShotToTarget shot = null;
+        Assert.True(Host.StepUntil(() => (shot = Object.FindObjectOfType<ShotToTarget>()) != null, 2));
+        Vector3 from = shot.transform.position, to = shot.Target.transform.position;
+        Host.Step();
+        // a TurnForward shot flies straight at its target
+        Assert.Equal(Vector3.Distance(from, to), Vector3.Distance(from, shot.transform.position) + Vector3.Distance(shot.transform.position, to), 3);
         var e = Enemy(0);
         // saber against magic: the player's type and the shots' are both weak, 0.7 x 0.7
         Assert.True(Host.StepUntil(() => e.aEnemyInfomation.HP.V < 200 - 3 * 10 * 0.49f + 0.01f, 5));
@@ -107,8 +114,8 @@ public class BattleTests : EngineTest
         tb.OldHP = 50;
         var hearts = Group(TouchIcon.IconType.heart, Tile(4, 2), Tile(4, 3), Tile(5, 3));
         Tap(hearts[0]);
-        // each of the three tiles heals (3 + baseHeal) x magnificationHeal
-        Assert.Equal(59, tb.aPlayerInfomation.HP.V);
+        // the group heals once, (3 + baseHeal) x magnificationHeal
+        Assert.Equal(53, tb.aPlayerInfomation.HP.V);
         Assert.All(hearts, ti => Assert.Equal(0, ti.Hurt));
         Assert.Equal(3, tb.PlayingGame.Counter[TouchIcon.IconType.heart]);
     }
@@ -167,7 +174,7 @@ public class BattleTests : EngineTest
     [Fact]
     public void TheLockFollowsTheFKeyAClickAndDeath()
     {
-        var tb = Start("e0", "e1");
+        var tb = Start("e0", "e1", "e0");
         var system = tb.aEnemyzSystem;
         Assert.Same(Enemy(0), system.LockingEnemy);
         Assert.Equal((Vector3)Enemy(0).transform.position, system.aEnemyLockTip.transform.position);
@@ -177,12 +184,16 @@ public class BattleTests : EngineTest
         Host.mousePosition = Enemy(0).transform.position;
         Host.Mouse(0, true); Host.Step(); Host.Mouse(0, false); Host.Step();
         Assert.Same(Enemy(0), system.LockingEnemy);
-        var first = Enemy(0);
+        Host.Key("f", true); Host.Step(); Host.Key("f", false); Host.Step();
+        EnemyAI first = Enemy(0), second = Enemy(1), third = Enemy(2);
         first.HurtEnemy(1000);
         Host.Step();
+        Assert.Equal(new[] { second, third }, system.AIz);
+        Assert.Same(second, system.LockingEnemy);
+        second.HurtEnemy(1000);
+        Host.Step();
         Assert.Single(system.AIz);
-        Assert.Same(Enemy(0), system.LockingEnemy);
-        Assert.NotSame(first, system.LockingEnemy);
+        Assert.Same(third, system.LockingEnemy);
     }
 
     [Fact]

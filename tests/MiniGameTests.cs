@@ -45,6 +45,7 @@ public class MiniGameTests : EngineTest
     {
         var tb = Start();
         var game = Open<Skill_Jiugongge>("Skill/Jiugongge");
+        foreach (var box in game.DangerBoxz) box.transform.position += Vector3.forward;
         Host.Step();
         Host.Key(KeyCode.DownArrow, true);
         Host.StepUntil(() => game.PlayerY == 2 && !game.Moving, 1);
@@ -54,7 +55,7 @@ public class MiniGameTests : EngineTest
         Host.Key(KeyCode.LeftArrow, false);
         Assert.Equal(0, game.PlayerX);
         Assert.Equal(2, game.PlayerY);
-        Assert.Equal(game.DangerBoxz[6].transform.position, game.Player.transform.position);
+        Assert.Equal((Vector2)game.DangerBoxz[6].transform.position, (Vector2)game.Player.transform.position);
         Assert.True(Host.StepUntil(() => !game, 6));
         Assert.Equal(100, tb.aPlayerInfomation.HP.V);
         Assert.True(tb.Playing);
@@ -125,7 +126,7 @@ public class MiniGameTests : EngineTest
         ShotToTarget shot = null;
         Assert.True(Host.StepUntil(() => (shot = Object.FindObjectsOfType<ShotToTarget>().FirstOrDefault(s => s.Target == tb.HeartTarget)) != null, 3));
         Assert.True(Host.StepUntil(() => !shot.gameObject.activeSelf, 2));
-        Assert.Equal(59, healed);
+        Assert.Equal(53, healed);
         Assert.Equal(healed, tb.aPlayerInfomation.HP.V);
     }
 

@@ -128,10 +128,12 @@ public class SkillTests : EngineTest
         EnemyAI fell = Enemy(0), living = Enemy(1);
         fell.HurtEnemy(1000);
         Assert.True(Host.StepUntil(() => tb.aEnemyzSystem.AIz.Count == 1, 3));
+        Host.StepUntil(() => false, 0.2f); // its bar is still fading out
         Fire(living, "Resurrection");
         Assert.Equal(new[] { living, fell }, tb.aEnemyzSystem.AIz);
         Assert.Empty(tb.aEnemyzSystem.dead);
         Assert.Equal(fell.aEnemyInfomation.HP.max, fell.aEnemyInfomation.HP.V);
+        Assert.True(Host.StepUntil(() => fell.UIGroupAlpha.alpha >= 1, 1));
         fell.HurtEnemy(1000);
         living.HurtEnemy(1000);
         Assert.True(Host.StepUntil(() => !tb.Playing, 3));
@@ -181,6 +183,10 @@ public class SkillTests : EngineTest
         card.count = 1;
         bar.UseSkill(0);
         Assert.Equal(60, tb.aPlayerInfomation.HP.V);
+        card.CD.max = 2;
+        card.CD.V = 1;
+        Host.Step();
+        Assert.Equal(0.5f, bar.SkillButtonImagez[0].CD.fillAmount, 1);
     }
 
     [Fact]
@@ -222,6 +228,9 @@ public class SkillTests : EngineTest
         Host.StepUntil(() => Count(ti => ti.nowState != TouchIcon.State.stable && ti.nowState != TouchIcon.State.fullEmpty) == 0, 5);
         Use(bar, 0, Card("c", CardSkill.type.InitiativeSkill, "Delete", "dotFlat", "3", "3", "2"));
         Assert.Equal(7, Count(ti => ti.nowState == TouchIcon.State.cleaning));
+        Host.StepUntil(() => Count(ti => ti.nowState != TouchIcon.State.stable && ti.nowState != TouchIcon.State.fullEmpty) == 0, 5);
+        Use(bar, 0, Card("c", CardSkill.type.InitiativeSkill, "Delete", "dotFlat", "3", "3", "3"));
+        Assert.Equal(19, Count(ti => ti.nowState == TouchIcon.State.cleaning));
         Host.StepUntil(() => Count(ti => ti.nowState != TouchIcon.State.stable && ti.nowState != TouchIcon.State.fullEmpty) == 0, 5);
         Use(bar, 0, Card("d", CardSkill.type.InitiativeSkill, "Delete", "bomb"));
         Assert.Equal(1, Count(ti => ti.nowState == TouchIcon.State.cleaning));
