@@ -75,8 +75,9 @@ public class ReverseNormals : MonoBehaviour
 				mesh.SetTriangles(triangles, m);
 			}
 		}
-        // This requires a MeshCollider and gives it the flipped mesh so collisions match the
-        // inside-out faces.
-        GetComponent<MeshCollider>().sharedMesh = filter.mesh;
+        // A MeshCollider gets the flipped mesh so collisions match the inside-out faces.
+        MeshCollider collider = GetComponent<MeshCollider>();
+        if (collider)
+            collider.sharedMesh = filter.mesh;
     }
 }

@@ -20,9 +20,9 @@ public class SizeWithChild : DALLETROBase
     // Update is called once per frame
     void Update()
     {
-        Top = 0;
+        Top = float.NegativeInfinity;
         Bottom = float.PositiveInfinity;
-        // With no children, Top stays 0 and Bottom stays infinite, so the count is not finite.
+        // With no children, Top and Bottom stay infinite, so the count is not finite.
         foreach (RectTransform i in this.transform)
         {
             Top = Mathf.Max(Top, i.position.y + i.sizeDelta.y);

@@ -122,8 +122,8 @@ public static class Trigger
         public bool SetAndCheckChange(T t)
         {
             // The result is true when the value is unchanged, despite the method name. With a
-            // reference-type T, old starts as null, so the first call throws.
-            bool IsSame = old.Equals(t);
+            // reference-type T, old starts as null, which differs from any value but null.
+            bool IsSame = Equals(old, t);
             old = t;
             return IsSame;
         }

@@ -65,7 +65,7 @@ public class UserTimer : DALLETROBase
 	public static float FixDeltaTime
 	{
 		// Undoes the time scale, so delta 0.01 at timeScale 0.5 gives 0.02.
-		get { return Delta / TimeScale; }
+		get { return TimeScale == 0 ? 0 : Delta / TimeScale; }
 	}
 
 	void OnLevelWasLoaded(int level)
@@ -86,8 +86,8 @@ public class UserTimer : DALLETROBase
 		Time.timeScale = timeScale;
 		delta = t.delta;
 		total = t.total;
-		// A timeScale of 0 makes this infinite.
-		animalDelta = delta / timeScale;
+		// A timeScale of 0 adds nothing instead of dividing by zero.
+		animalDelta = timeScale == 0 ? 0 : delta / timeScale;
 		animalTotal += animalDelta;
 	}
 }

@@ -14,13 +14,13 @@ public static class exString
     }
 
     /// <summary>
-    /// Each value is clamped alone, so Start + Length can still pass the end and throw. A negative
-    /// span gives length 0.
+    /// Start is clamped to the string and Length to what remains after it. A negative span gives
+    /// length 0.
     /// </summary>
     public static string SubStringInLength(this string r, int Start, int Length)
     {
         Start = vc.Lock(Start, 0, r.Length);
-        Length = vc.Lock(Length, 0, r.Length);
+        Length = vc.Lock(Length, 0, r.Length - Start);
         return r.Substring(Start, Length);
     }
     public static string SubStringBetween(this string r, int Start, int To)

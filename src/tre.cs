@@ -204,8 +204,7 @@ public class tre
     //其他常用的
     public static void MoveInWorld(Vector3 v)
     {
-        // Translate with no Space argument moves in local space, the same as MoveInSelf.
-        t.Translate(v);
+        t.Translate(v, Space.World);
     }
 
     public static void MoveInSelf(Vector3 v)

@@ -5,9 +5,9 @@ using UnityEngine;
 public static class vc
 {
     /// <summary>
-    /// The upper bound is just below 1, so the result stays under 1.
+    /// The upper bound is the largest float below 1, so the result stays under 1.
     /// </summary>
-    public static float Lock01no1(float v) { return Lock(v, 0, 1 - Mathf.Epsilon); }
+    public static float Lock01no1(float v) { return Lock(v, 0, 0.99999994f); }
     public static float Lock01(float v) { return Lock(v, 0, 1); }
     public static T LockSmall<T>(T v, T min) where T : IComparable<T>
     {

@@ -193,6 +193,11 @@ public class ComponentTests : EngineTest
         float a = img.color.a;
         Host.Step();
         Assert.Equal(a, img.color.a);
+        float animal = timer.animalTotal;
+        timer.timeScale = 0;
+        Host.Step();
+        Host.Step();
+        Assert.Equal(animal, timer.animalTotal);
     }
 
     [Fact]
@@ -348,5 +353,27 @@ public class ComponentTests : EngineTest
         for (int i = 0; i < 200; i++) { seen.Add(stochastic.Value(1, 3)); seen.Add(stochastic.Value(3, 1)); }
         Assert.Equal(new[] { 1, 2, 3 }, seen.OrderBy(x => x));
         Assert.Equal(4, stochastic.Value(4, 4));
+    }
+
+    class Tag : IEqualityComparer<Tag>
+    {
+        public bool Equals(Tag a, Tag b) { return ReferenceEquals(a, b); }
+        public int GetHashCode(Tag a) { return 0; }
+    }
+
+    [Fact]
+    public void TheHelpersKeepTheirRulesAtTheirEdges()
+    {
+        Assert.Equal("lo", "hello".SubStringInLength(3, 10));
+        Assert.True(vc.Lock01no1(1) < 1);
+        var state = new Trigger.State<Tag>();
+        var tag = new Tag();
+        Assert.False(state.SetAndCheckChange(tag));
+        Assert.True(state.SetAndCheckChange(tag));
+        var turned = new GameObject("Turned").transform;
+        turned.eulerAngles = new Vector3(0, 0, 90);
+        tre.Set(turned);
+        tre.MoveInWorld(new Vector3(1, 0, 0));
+        Assert.Equal(new Vector3(1, 0, 0), turned.position);
     }
 }
