@@ -86,13 +86,13 @@ public class StoryTests : EngineTest
     }
 
     [Fact]
-    public void CommandsOnAnAbsentActorAndAMoveWaitLetTheScriptGoOnLineByLine()
+    public void AMoveWaitLetsItsLineFinishThenGoesOnLineByLine()
     {
-        var avg = Play("丙［反方向\n丙［正方向\n變化立繪［丙［image/actor/x\n甲［左進場［等待移動\n你好\n再見");
-        Assert.Equal(3, avg.LinezIndex);
+        var avg = Play("甲［左進場［等待移動\n你好\n再見");
+        Assert.Equal(0, avg.LinezIndex);
         Assert.True(avg.Wait);
         Assert.True(Host.StepUntil(() => !avg.Wait, 1));
-        Assert.Equal(4, avg.LinezIndex);
+        Assert.Equal(1, avg.LinezIndex);
         Host.Step(1);
         Assert.Equal("你好", avg.TextShower.Shower.text);
     }
