@@ -31,8 +31,8 @@ public class safeTest : DALLETROBase
 	// Update is called once per frame
 	void Update () 
 	{
-		// Any frame longer than 0.5 s quits the game.
-		if(Time.deltaTime > .5f)
+		// Any frame longer than 0.5 s of real time quits the game (deltaTime is capped below that).
+		if(Time.unscaledDeltaTime > .5f)
 		{
 			game.Quit();
 		}

@@ -10,6 +10,7 @@ namespace UnityEngine
     public static class Time
     {
         static float scale = 1;
+        const float maximumDeltaTime = 1 / 3f; // Unity's default maximumDeltaTime, taken before timeScale
         public static float deltaTime { get; private set; }
         public static float smoothDeltaTime { get { return deltaTime; } }
         public static float unscaledDeltaTime { get; private set; }
@@ -20,7 +21,7 @@ namespace UnityEngine
         internal static void Advance(float dt)
         {
             unscaledDeltaTime = dt; unscaledTime += dt;
-            deltaTime = dt * scale; time += deltaTime; timeSinceLevelLoad += deltaTime;
+            deltaTime = Math.Min(dt, maximumDeltaTime) * scale; time += deltaTime; timeSinceLevelLoad += deltaTime;
         }
         internal static void Reset() { scale = 1; deltaTime = unscaledDeltaTime = time = unscaledTime = timeSinceLevelLoad = 0; }
     }
