@@ -33,7 +33,6 @@ public class MenuButton : DALLETROBase
 	public AudioClip MouseClickClip;
 	public AudioClip MouseLockClip;
 
-	static Dictionary<string,int> dp;
 	// Use this for initialization
 	void Start ()
 	{

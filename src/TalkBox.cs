@@ -6,12 +6,6 @@ using System.Text;
 using System.Collections.Generic;
 public class TalkBox : DALLETROBase
 {
-    /// <summary>
-    /// dz, ea and eb are never read in this class.
-    /// </summary>
-    static Dictionary<string, int> dz;
-    static Dictionary<string, int> ea;
-    static Dictionary<string, int> eb;
     const char sign = '＝';
     /// <summary>
     /// 向Folder抓檔案

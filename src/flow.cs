@@ -50,7 +50,6 @@ public class flow : MonoBehaviour
 
     }
 
-    static Dictionary<string, int> eh;
     /// <summary>
     /// 事件做到哪了?,全部做完為真
     /// </summary>
