@@ -36,7 +36,7 @@ public class HurtValue : DALLETROBase
 		// from the curve at this value.
 		var v2 = new Vector2 (0,stochastic.DotValue (MinPower,MaxPower));
 		aRigidbody2D.AddForce (v2);
-		textShower.fontSize = (int)(HurtToSize.Evaluate ((float)Value));
+		textShower.fontSize = (int)HurtToSize.Evaluate (Value);
         textShower.text = Value.ToString();
     }
 

@@ -107,7 +107,7 @@ public class Skill_LRCrazy : DALLETROBase
         });
         // Per-icon damage is the total elimination effect split evenly over every effecting icon;
         // heart icons heal instead.
-        float h = Formula.EliminateEffect(table.EffectTouchIcon.Count) / (float)table.EffectTouchIcon.Count;
+        float h = Formula.EliminateEffect(table.EffectTouchIcon.Count) / table.EffectTouchIcon.Count;
         int heartCount = 0;
         foreach (var item in table.EffectTouchIcon)
         {

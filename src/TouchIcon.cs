@@ -259,12 +259,12 @@ public class TouchIcon : DALLETROBase
 
 			if (IceLock == 0)
 			{
-				Performance.SetIceState((float)IceLock / (float)IceSet);
+				Performance.SetIceState((float)IceLock / IceSet);
 				Performance.SetNormal();
 			}
 			else
 			{
-				Performance.SetIceState((float)IceLock / (float)IceSet);
+				Performance.SetIceState((float)IceLock / IceSet);
 			}
 		}
 		else

@@ -199,11 +199,8 @@ public static class f
     public static T LoadData<T>(string Name)
     {
         string JsonString = LoadString(Name);
-        object o = DataConvert.StringToData<T>(JsonString);
-        // The result is cast back to T; a stored string of a different type fails here or inside
-        // DataConvert.
-        T Result = (T)o;
-        return Result;
+        // A stored string of a different type fails inside DataConvert.
+        return DataConvert.StringToData<T>(JsonString);
     }
     #endregion
     /// <summary>

@@ -116,7 +116,7 @@
              // max 20 gives a scale of 19/19 = 1.
              if (text && text.resizeTextForBestFit)
              {
-                 scale = (float)text.cachedTextGenerator.fontSizeUsedForBestFit / (float)(text.resizeTextMaxSize - 1);
+                 scale = (float)text.cachedTextGenerator.fontSizeUsedForBestFit / (text.resizeTextMaxSize - 1);
              }
              var offsetX = effectDistance.x * scale;
              var offsetY = effectDistance.y * scale;
