@@ -98,17 +98,13 @@ public class EnemyAI : DALLETROBase
 		
 		#region 計算技能數
 		
-        string key;
-        bool Found;
 		SpecListBook();		
 		int i = 0;
 		// Skills are read as skill0, skill1 and so on; the first missing number ends the list, so
 		// numbering must have no gaps.
 		for (; i <= 7749; i++)
 		{
-			key = "skill" + i;
-            Found = edata.ContainsKey(key);
-            if (Found)
+            if (edata.ContainsKey("skill" + i))
             {
                 EnemySkill skill = new EnemySkill(edata, i,SpecList);
                 EnemySkillz.Add(skill);
@@ -407,9 +403,9 @@ public class EnemyAI : DALLETROBase
                 ti.SetIconBurn(edata.GetFloat(skill.Index + "fireClaw.Burns.hurt"));
             };
             // Burns rows 5, 3 and 1 with the same per-icon hurt.
-            table.DoSomthingByLine( delegate (TouchIcon ti) { todo(ti);}, 5,1 );
-            table.DoSomthingByLine(delegate (TouchIcon ti) { todo(ti); }, 3,1);
-            table.DoSomthingByLine(delegate (TouchIcon ti) { todo(ti); }, 1,1);
+            table.DoSomthingByLine(todo, 5,1);
+            table.DoSomthingByLine(todo, 3,1);
+            table.DoSomthingByLine(todo, 1,1);
             GameObject effectG =  scene.Add(data.GetGameObject("Skill/RedClaw"));
             effectG.transform.SetParent(table.transform, false);
             // The claw effect is removed after one second.

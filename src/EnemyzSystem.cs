@@ -21,8 +21,7 @@ public class EnemyzSystem : DALLETROBase
         {
             foreach (EnemyAI r in AIz)
             {
-                bool fullEnemyDieIs = r.aEnemyInfomation.HP.V != 0 || !r.overDead;
-                if (fullEnemyDieIs)
+                if (r.aEnemyInfomation.HP.V != 0 || !r.overDead)
                 {
                     return false;
                 }

@@ -156,14 +156,13 @@ public class GameTable2:DALLETROBase
 
 			// The branch reads Playing before it flips, so one press pauses and the next press
 			// resumes.
-			var nowStatePausing = Playing;
-			if (nowStatePausing)
+			if (Playing)
 			{
 				StopTime();
 				Time.timeScale = 0;
 				GamePausing.SetActive(true);
 			}
-			else if(!nowStatePausing)
+			else
 			{
 				ContinueTime();
 				Time.timeScale = 1;
@@ -303,8 +302,7 @@ public class GameTable2:DALLETROBase
 			}
 
 			var p = new HexagonPoint (TouchIcon.Point.x, TouchIcon.Point.y - 1); 
-			var canFall = CanFall (p);
-			if(canFall)
+			if(CanFall (p))
 			{
 				Seat seat = PointToSeat [p];
 				seat.On = TouchIcon;
@@ -691,10 +689,9 @@ public class GameTable2:DALLETROBase
     /// </summary>
     public void DoSomtingByRandom(int Count, Action<TouchIcon> Somethimg)
     {
-        var ac = Count;
         StartCountEffect();
         int dyingLoop = 0;
-        for (int i = 0; i < ac; i++)
+        for (int i = 0; i < Count; i++)
         {
             var ti = stochastic.Child(TouchIconz);
             if ((!EffectTouchIcon.Contains(ti))&&CheckCanEffect(ti))
@@ -929,7 +926,7 @@ public class GameTable2:DALLETROBase
                 return true;
 
             }
-            var toP = new HexagonPoint(p.x, p.y - 1); ;
+            var toP = new HexagonPoint(p.x, p.y - 1);
             if (TouchIcon.nowState == TouchIcon.State.moving)
             {
                 if (PointToSeat.ContainsKey(toP)) {

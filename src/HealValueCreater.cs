@@ -24,9 +24,8 @@ public class HealValueCreater:DALLETROBase
         Pos = Camera.main.WorldToScreenPoint(WorldPos) + Offset;
 
         var go = scene.Add(Model);
-        var t =go.GetComponent<HurtValue>();
         // The value is truncated, so 7.9 shows as 7.
-        t.Set((int)(Value));
+        go.GetComponent<HurtValue>().Set((int)Value);
 
         go.transform.SetParent(transform);
         

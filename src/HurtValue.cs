@@ -34,8 +34,7 @@ public class HurtValue : DALLETROBase
     {
 		// Pushes upward with a random force between MinPower and MaxPower. The font size comes
 		// from the curve at this value.
-		var v2 = new Vector2 (0,stochastic.DotValue (MinPower,MaxPower));
-		aRigidbody2D.AddForce (v2);
+		aRigidbody2D.AddForce (new Vector2 (0,stochastic.DotValue (MinPower,MaxPower)));
 		textShower.fontSize = (int)HurtToSize.Evaluate (Value);
         textShower.text = Value.ToString();
     }

@@ -250,10 +250,9 @@ public class IconTouchPerformance : DALLETROBase
     {
         if (ing == null)
         {
-            var o = scene.AddUnder(to, this.gameObject);
-            o.transform.localPosition = to.transform.localPosition;
-            o.transform.localScale = to.transform.localScale;
-            ing = o;
+            ing = scene.AddUnder(to, this.gameObject);
+            ing.transform.localPosition = to.transform.localPosition;
+            ing.transform.localScale = to.transform.localScale;
         }
         ing.SetActive(true);
         ing.GetComponent<Animator>().Play("Play");

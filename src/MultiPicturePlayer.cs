@@ -25,16 +25,14 @@ public class MultiPicturePlayer : DALLETROBase {
             for (int i = From; i <= To; i++)
             {
                 safe.LoopNoToLarge();
-                var temp = data.GetData<Sprite>(ResourceName + (i).ToString("00000"));
-                Picturez.Add(temp);
+                Picturez.Add(data.GetData<Sprite>(ResourceName + i.ToString("00000")));
             }
         }
 	}
 	
 	// Update is called once per frame
 	void Update () {
-        var pic = Picturez[(int)(Index)];
-        aSpriteRenderer.sprite = pic;
+        aSpriteRenderer.sprite = Picturez[(int)Index];
         Index += t.delta * Speed;
         // Index wraps within From..To, so playback loops.
         Index = vc.Ring(Index, From, To);

@@ -100,8 +100,7 @@ public class PlayerSkill : DALLETROBase
 			return;
 		if (Index > SkillLastest)
 			return;
-		CardSkill card = null;
-		card = KeyToSkill [Index];
+		CardSkill card = KeyToSkill [Index];
 		if (card == null)
 			return;
 		if (card.aType == CardSkill.type.PermanentItem)

@@ -242,7 +242,6 @@ public class Setting : MonoBehaviour
 	public static float GetSpeakSpeedSecondType()
 	{
 		// Maps SpeakSpeed 0 to 1 onto 1 to 20.
-		float s = (1.0f + (SpeakSpeed * 19f));
-		return s;
+		return 1.0f + SpeakSpeed * 19f;
 	}
 }

@@ -256,8 +256,7 @@ public class TalkBox : DALLETROBase
                                 string[] bArgz = new string[Count];
                                 for (int i = 0; i < Count; i++)
                                 {
-                                    string mesg = aTalk.SubData[2 + i];
-                                    bArgz[i] = mesg;
+                                    bArgz[i] = aTalk.SubData[2 + i];
                                 }
                                 aChooseMenu.SetButtonz(bArgz);
                                 // Stays locked until PlayerChoose is called after a button is

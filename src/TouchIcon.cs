@@ -163,11 +163,9 @@ public class TouchIcon : DALLETROBase
 						// 行动后重置
 						this.AddToTableReborn();
 
-						float lc;
-						lc = 0f;
 						// 图标大小归零
-						tre.xLocalScale = lc;
-						tre.yLocalScale = lc;
+						tre.xLocalScale = 0f;
+						tre.yLocalScale = 0f;
 						sr.color = sr.color.AlphaSet(1f);// 恢复一下透明度
 						this.nowState = TouchIcon.State.fullEmpty;
 

@@ -36,11 +36,10 @@ public class measure
     public static Vector2 MaxToPixel(Vector2 Max)
     {
         // Example: with a screen of 800 by 600, the point (10, 10) becomes (400, 300).
-        Vector2 result = new Vector2(
+        return new Vector2(
                         ScreenSize.x * Max.x / MaxValue.x,
                         ScreenSize.y * Max.y / MaxValue.y
                         );
-        return result;
     }
     /// <summary>
     /// 最大單位的畫面轉像素
@@ -48,11 +47,10 @@ public class measure
     public static Vector2 PixelToMax(Vector2 Pixel)
     {
         // On a zero-size screen this divides by zero.
-        Vector2 result = new Vector2(
+        return new Vector2(
             Pixel.x * MaxValue.x / ScreenSize.x,
             Pixel.y * MaxValue.y / ScreenSize.y
             );
-        return result;
     }
 
 
@@ -61,26 +59,24 @@ public class measure
     /// </summary>
     public static Rect MaxToPixel(Rect Max)
     {
-        Rect result = new Rect(
+        return new Rect(
                         ScreenSize.x * Max.x / MaxValue.x,
                         ScreenSize.y * Max.y / MaxValue.y,
                         ScreenSize.x * Max.width / MaxValue.x,
                         ScreenSize.y * Max.height / MaxValue.y
                         );
-        return result;
     }
     /// <summary>
     /// 最大單位的畫面轉像素
     /// </summary>
     public static Rect PixelToMax(Rect Pixel)
     {
-        Rect result = new Rect(
+        return new Rect(
                         Pixel.x * MaxValue.x / ScreenSize.x,
                         Pixel.y * MaxValue.y / ScreenSize.y,
                         Pixel.width * MaxValue.x / ScreenSize.x,
                         Pixel.height * MaxValue.y / ScreenSize.y
                         );
-        return result;
     }
 
     public static Vector2 UpDownY_Pixel(Vector2 Old)

@@ -47,8 +47,7 @@ public class scene
     /// </summary>
     public static GameObject[] GetAll()
     {
-        var roots = Resources.FindObjectsOfTypeAll<GameObject>();
-        return roots;
+        return Resources.FindObjectsOfTypeAll<GameObject>();
     }
 
 
@@ -79,9 +78,8 @@ public class scene
             picGO = GetOrNull(searchName);
             if (picGO == null)
             {
-                var go = Create();
-                go.name = searchName;
-                picGO = go;
+                picGO = Create();
+                picGO.name = searchName;
             }
 
             for (int i = 1; i < data.Length; i++)
@@ -92,9 +90,8 @@ public class scene
                 Transform son = picGO.transform.FindChild(searchName);
                 if (son == null)
                 {
-                    var go = AddUnder(picGO);
-                    go.name = searchName;
-                    picGO = go;
+                    picGO = AddUnder(picGO);
+                    picGO.name = searchName;
                 }
                 else
                 {
@@ -129,8 +126,7 @@ public class scene
     /// </summary>
     public static GameObject Add(GameObject Mother)
     {
-        GameObject Result = Object.Instantiate(Mother) as GameObject;
-        return Result;
+        return Object.Instantiate(Mother) as GameObject;
     }
 
     /// <summary>

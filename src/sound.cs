@@ -19,19 +19,15 @@ public class sound
     //播放一次並銷毀。
     public static AudioSource Play(string SoundName)
     {
-        AudioSource result = Play(SoundName, GetNormalName(SoundName));
-        return result;
+        return Play(SoundName, GetNormalName(SoundName));
     }
     public static AudioSource Play(string SoundName, string NameIt)
     {
-        AudioClip mus = data.GetMusic(SoundName);
-        AudioSource result = Play(mus, NameIt);
-        return result;
+        return Play(data.GetMusic(SoundName), NameIt);
     }
     public static AudioSource Play(AudioClip SoundName)
     {
-        AudioSource result = Play(SoundName, GetNormalName(SoundName.name));
-        return result;
+        return Play(SoundName, GetNormalName(SoundName.name));
     }
 
 

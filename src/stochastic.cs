@@ -28,16 +28,14 @@ public class stochastic
 
     public static float DotValue(float from, float to)
     {
-        float result = DotValue(from, to, 10000);
-        return result;
+        return DotValue(from, to, 10000);
     }
     /// <summary>
     /// 取值，小數點 n 位
     /// </summary>
     public static float DotValue(float from, float to, float DotLevel)
     {
-        float result = Value((int)(from * DotLevel), (int)(to * DotLevel)) / DotLevel;
-        return result;
+        return Value((int)(from * DotLevel), (int)(to * DotLevel)) / DotLevel;
     }
 
     //靠近最大值的浮點數

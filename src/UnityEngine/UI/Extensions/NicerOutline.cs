@@ -71,8 +71,7 @@
              if (verts.Capacity < neededCapacity)
                  verts.Capacity = neededCapacity;
              int i = start;
-             int stop = end;
-             while (i < stop)
+             while (i < end)
              {
                  var uiVertex = verts[i];
                  verts.Add(uiVertex);
@@ -83,11 +82,9 @@
                  var color2 = color;
                  if (m_UseGraphicAlpha)
                  {
-                     int alpha = color2.a;
-                     var uiVertex2 = verts[i];
                      // With graphic alpha on, the shadow alpha scales with the vertex alpha, e.g.
                      // 128 × 255/255 stays 128 and 128 × 0/255 becomes 0.
-                     color2.a = (byte)(alpha * uiVertex2.color.a / 255);
+                     color2.a = (byte)(color2.a * verts[i].color.a / 255);
                  }
                  uiVertex.color = color2;
                  verts[i] = uiVertex;

@@ -86,12 +86,9 @@ namespace UnityEngine.UI.Extensions
 				var newColor = color;
 				if (m_UseGraphicAlpha)
 				{
-					byte v2 = newColor.a;
-					UIVertex vert = verts[i];
-					byte v3 = vert.color.a;
 					// The bytes multiply as ints, so there is no overflow. For example, 128 × 128
 					// / 255 = 64.
-					newColor.a = (byte)(v2*v3/255);
+					newColor.a = (byte)(newColor.a*verts[i].color.a/255);
 				}
 				vt.color = newColor;
 				verts[i] = vt;
