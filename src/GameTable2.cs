@@ -165,7 +165,7 @@ public class GameTable2:DALLETROBase
 			else
 			{
 				ContinueTime();
-				Time.timeScale = 1;
+				Time.timeScale = Setting.NormaolTimeScale;
 				GamePausing.SetActive(false);
 			}
 			

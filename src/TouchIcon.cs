@@ -143,10 +143,8 @@ public class TouchIcon : DALLETROBase
 		{
 			case State.stable:
 				{
-					float lc;
-					lc = 0.5f;
-					tre.xLocalScale = lc;
-					tre.yLocalScale = lc;
+					tre.xLocalScale = NormalScale;
+					tre.yLocalScale = NormalScale;
 					sr.color = this.sr.color.AlphaSet(1f);
 				}
 				break;
