@@ -562,16 +562,16 @@ public class GameTable2:DALLETROBase
 		// tiles than realCount may therefore turn.
 		for (int i = 0; i < count; i++)
 		{
-			var t = stochastic.Child (TouchIconz);
-            if (t.nowState!=TouchIcon.State.stable)
+			var ti = stochastic.Child (TouchIconz);
+            if (ti.nowState!=TouchIcon.State.stable)
             {
                 continue;
             }
-			if (t.iconType == TouchIcon.IconType.death)
+			if (ti.iconType == TouchIcon.IconType.death)
 			{
 				continue;
 			}
-			t.SetIconTypeDeath(IconTouchPerformance.ToBlockType.Skill);
+			ti.SetIconTypeDeath(IconTouchPerformance.ToBlockType.Skill);
 		}
 	}
 

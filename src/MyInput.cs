@@ -18,14 +18,13 @@ public class MyInput : MonoBehaviour
         if (mouse.button.DownMoment.Left)
         {
 			// A zero direction makes the ray a point test at the cursor position.
-			var o=Physics2D.RaycastAll(mouse.position.WorldPixel,new Vector2(0,0));
-            if (o.Length > 0)
+			var hits=Physics2D.RaycastAll(mouse.position.WorldPixel,new Vector2(0,0));
+            if (hits.Length > 0)
             {
-                for (int io = 0; io < o.Length; io++)
+                for (int i = 0; i < hits.Length; i++)
                 {
-                    var i = o[io];
                     // Objects without the handler are skipped silently.
-                    i.collider.gameObject.SendMessage("OnMyMouseDown", SendMessageOptions.DontRequireReceiver);
+                    hits[i].collider.gameObject.SendMessage("OnMyMouseDown", SendMessageOptions.DontRequireReceiver);
                 }
             }
         }

@@ -204,19 +204,19 @@ public class VirtualPlayerAI : MonoBehaviour
     /// Returns how many same-type icons table.GetSameAround gathers for the icon, or 0 when it
     /// cannot take effect or has no seat.
     /// </summary>
-    public int GetSameAroundCount(TouchIcon t)
+    public int GetSameAroundCount(TouchIcon ti)
     {
-        if (table.CheckCanEffect(t))
+        if (table.CheckCanEffect(ti))
         {
 
-            var m = t.seat;
-            if (!m)
+            var seat = ti.seat;
+            if (!seat)
             {
                 print("error");
                 return 0;
             }
             List<TouchIcon> aList = new List<TouchIcon>();
-            table.GetSameAround(t.iconType, m.Point, aList);
+            table.GetSameAround(ti.iconType, seat.Point, aList);
             return aList.Count;
         }
         else

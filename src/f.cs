@@ -178,29 +178,29 @@ public static class f
         return Out;
     }
     /// <summary>
-    /// 我會以JSON格式存檔
+    /// 我會以XML格式存檔
     /// </summary>
-    /// <typeparam name="T">指定你的資料類型，我會根據你資料類型進行JSON轉換</typeparam>
+    /// <typeparam name="T">指定你的資料類型，我會根據你資料類型進行XML轉換</typeparam>
     /// <param name="Name">你的標籤名稱</param>
-    /// <param name="Data">要被JSON的資料</param>
+    /// <param name="Data">要被XML的資料</param>
     public static void SaveData<T>(string Name, T Data)
     {
         // Serializes the data with DataConvert and stores it through SaveString, so the same save
         // and debug rules apply.
-        string JsonString = DataConvert.DataToString(Data);
-        SaveString(Name, JsonString);
+        string XmlString = DataConvert.DataToString(Data);
+        SaveString(Name, XmlString);
     }
     /// <summary>
-    /// 我會以JSON格式讀檔
+    /// 我會以XML格式讀檔
     /// </summary>
-    /// <typeparam name="T">指定你的資料類型，我會根據你資料類型進行讀檔，並進行JSON轉換</typeparam>
+    /// <typeparam name="T">指定你的資料類型，我會根據你資料類型進行讀檔，並進行XML轉換</typeparam>
     /// <param name="Name">你的標籤名稱</param>
     /// <returns></returns>
     public static T LoadData<T>(string Name)
     {
-        string JsonString = LoadString(Name);
+        string XmlString = LoadString(Name);
         // A stored string of a different type fails inside DataConvert.
-        return DataConvert.StringToData<T>(JsonString);
+        return DataConvert.StringToData<T>(XmlString);
     }
     #endregion
     /// <summary>
