@@ -57,8 +57,7 @@ public class AVG_v2 : MonoBehaviour
 
         // Stripping '\r' handles CRLF scripts; joining "［［" with the following newline lets one
         // script line span several text lines.
-        string StoryScript2 = StoryScript.Replace("\r", string.Empty).Replace("［［\n", "［［");
-        linez = StoryScript2.Split('\n');
+        linez = StoryScript.Replace("\r", string.Empty).Replace("［［\n", "［［").Split('\n');
 
         HandleLineScript();
     }

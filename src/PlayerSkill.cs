@@ -165,8 +165,8 @@ public class PlayerSkill : DALLETROBase
 				StartCoroutine (WaitFall (int.Parse(card.special [i + 1])));
 				break;
 			case "Purify":
-			{	int totla = 0;
-						table.DeathPurify (37,out  totla);
+			{	int total = 0;
+						table.DeathPurify (37,out  total);
 			}
 						break;
 			case "sword_attack":

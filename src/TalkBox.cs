@@ -44,7 +44,7 @@ public class TalkBox : DALLETROBase
             string line = linez[i].Kill("\r");
             if (line.Length > 0)
             {
-                if (line[0] == '＝')//控制秀說話
+                if (line[0] == sign)//控制秀說話
                 {
                     // Any buffered text is flushed as its own Talk before a command line, so text
                     // and commands stay in script order.
